@@ -11,8 +11,6 @@
  */
 using GaldeRel.Actor.Internal.Core;
 using GaldeRel.Protocol;
-using GaldeRel.Actor.Abstraction.Enums;
-using GaldeRel.Actor.Abstraction.Models;
 
 namespace GaldeRel.Actor
 {

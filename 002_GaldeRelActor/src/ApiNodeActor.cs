@@ -102,7 +102,7 @@ namespace GaldeRel.Actor
 
                 return await this.ConnectAsync(server_ip, api_port, client_public_key, first_time: false);
             }
-            else if (response.StatusCode == HttpStatusCode.UnprocessableEntity && response.Content != null)
+            else if (response.StatusCode == (HttpStatusCode)422 && response.Content != null)
             {
                 ErrorModel? ex = JsonSerializer.Deserialize<ErrorModel>(response.Content);
                 if (ex != null)

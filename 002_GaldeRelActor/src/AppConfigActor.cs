@@ -6,6 +6,7 @@
  * which log failures instead of throwing, so an unreadable file reaches callers as default(T).
  */
 using System.IO.Compression;
+using BrotliSharpLib;
 using System.Text;
 using System.Text.Json;
 
@@ -153,8 +154,8 @@ public class AppConfigActor : IAppConfigActor {
         try {
             // FileShare.ReadWrite lets this read open the file while another handle has it open
             // for writing.
-            await using(var file_stream = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            await using(var stream = new BrotliStream(file_stream, CompressionMode.Decompress))
+            using(var file_stream = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using(var stream = new BrotliStream(file_stream, CompressionMode.Decompress))
             using(var reader = new StreamReader(stream, Encoding.UTF8)) {
                 return await reader.ReadToEndAsync();
             }
@@ -170,9 +171,9 @@ public class AppConfigActor : IAppConfigActor {
         try {
             // FileMode.Create truncates an existing file. Disposing the writer and then the Brotli
             // stream writes the final compressed block, so the nesting order matters.
-            await using(var file_stream = File.Open(path, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
-            await using(var stream = new BrotliStream(file_stream, CompressionMode.Compress))
-            await using(var writer = new StreamWriter(stream, Encoding.UTF8)) {
+            using(var file_stream = File.Open(path, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+            using(var stream = new BrotliStream(file_stream, CompressionMode.Compress))
+            using(var writer = new StreamWriter(stream, Encoding.UTF8)) {
                 await writer.WriteAsync(content);
                 await writer.FlushAsync();
             }

@@ -7,6 +7,7 @@
  */
 using Microsoft.Extensions.Logging;
 using System.IO.Compression;
+using BrotliSharpLib;
 using System.Text;
 using System.Text.Json;
 
@@ -74,8 +75,8 @@ namespace GaldeRel.Actor
         {
             try
             {
-                await using var file_stream = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                await using var stream = new BrotliStream(file_stream, CompressionMode.Decompress);
+                using var file_stream = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                using var stream = new BrotliStream(file_stream, CompressionMode.Decompress);
 
                 using var reader = new StreamReader(stream, Encoding.UTF8);
 
@@ -96,13 +97,13 @@ namespace GaldeRel.Actor
             {
                 // FileMode.Create truncates any earlier content before the new compressed data is
                 // written.
-                await using var file_stream = File.Open(path, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
-                await using var stream = new BrotliStream(file_stream, CompressionMode.Compress);
+                using var file_stream = File.Open(path, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+                using var stream = new BrotliStream(file_stream, CompressionMode.Compress);
 
                 // The using declarations dispose in reverse order: writer, then BrotliStream, then
                 // file. Disposing the BrotliStream writes its final compressed block, so the file
                 // is complete only once this scope is left.
-                await using var writer = new StreamWriter(stream, Encoding.UTF8);
+                using var writer = new StreamWriter(stream, Encoding.UTF8);
                 await writer.WriteAsync(content);
                 await writer.FlushAsync();
             }

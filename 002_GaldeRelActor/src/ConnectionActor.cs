@@ -10,6 +10,7 @@ using Microsoft.Extensions.Logging;
 using RestSharp;
 using System.Net.Http.Json;
 using GaldeRel.Protocol;
+using GaldeRel.Actor.Internal.Core;
 
 namespace GaldeRel.Actor
 {
@@ -91,7 +92,7 @@ namespace GaldeRel.Actor
                         // The awaited task is this continuation, so the start outcome reaches the
                         // caller through state and callback rather than through the returned
                         // Result.
-                        ConnectionState = t.IsCompletedSuccessfully ? ConnectionState.Connected : ConnectionState.Disconnected;
+                        ConnectionState = t.Status == TaskStatus.RanToCompletion ? ConnectionState.Connected : ConnectionState.Disconnected;
                         state_change_callback?.Invoke(message);
                     }, TaskScheduler.FromCurrentSynchronizationContext());
 
@@ -138,7 +139,7 @@ namespace GaldeRel.Actor
                     {
                         // A non-zero stop code or an exception sets Connected rather than
                         // Disconnected, and the error text goes to the callback.
-                        ConnectionState = t.IsCompletedSuccessfully ? ConnectionState.Disconnected : ConnectionState.Connected;
+                        ConnectionState = t.Status == TaskStatus.RanToCompletion ? ConnectionState.Disconnected : ConnectionState.Connected;
                         state_change_callback?.Invoke(message);
                     }, TaskScheduler.FromCurrentSynchronizationContext());
 
@@ -170,7 +171,7 @@ namespace GaldeRel.Actor
                 // The status string is expected as five '|'-separated numbers: uptime, now time,
                 // tx bytes, rx bytes and connection count. For example, "60|0|2048|4096|3" sets
                 // TxBytes to 2048 and RxBytes to 4096.
-                var parts = LibBox.GetStatus().Split('|', StringSplitOptions.RemoveEmptyEntries);
+                var parts = LibBox.GetStatus().Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
                 // Any other field count, including an empty string, returns the cached counters
                 // with zero for the last two values instead of failing.
