@@ -1,6 +1,6 @@
 /*
- * Sets process-wide WinForms defaults: visual styles, GDI text rendering, system-aware DPI scaling
- * and a 9-point Microsoft YaHei font. It must run before any window is created.
+ * Sets process-wide WinForms defaults: visual styles and GDI text rendering (.NET Framework 4.8 has
+ * no API for the DPI mode or the default font). It must run before any window is created.
  */
 using System.Drawing;
 using System.Windows.Forms;
@@ -10,7 +10,5 @@ internal static class ApplicationConfiguration
     {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        Application.SetHighDpiMode(HighDpiMode.SystemAware);
-        Application.SetDefaultFont(new Font(new FontFamily("Microsoft YaHei"), 9f, FontStyle.Regular, GraphicsUnit.Point));
     }
 }

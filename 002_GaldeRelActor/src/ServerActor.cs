@@ -71,7 +71,7 @@ namespace GaldeRel.Actor
             {
                 unit = i;
 
-                if (value < 1024) break;
+                if (value < 1024 || unit == "TB") break;
 
                 value /= 1024;
             }

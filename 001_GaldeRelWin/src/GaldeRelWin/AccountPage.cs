@@ -17,6 +17,7 @@ using Sunny.UI;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using GaldeRel.Actor;
+using GaldeRel.Actor.Internal.Core;
 
 namespace GaldeRelWin
 {
@@ -141,7 +142,7 @@ namespace GaldeRelWin
             // downloaded installer against the embedded public key. The installer is then launched
             // with /SILENT, and the app restarts when the update finishes.
             updater = new SparkleUpdater(
-                $"https://app-home.example/app/win_native{runtime_arch_desc}/appcast.xml",
+                $"{Environment.GetEnvironmentVariable("GALDEREL_UPDATE_URL") ?? "https://app-home.example"}/app/win_native{runtime_arch_desc}/appcast.xml",
                 new NetSparkleUpdater.SignatureVerifiers.Ed25519Checker(
                 NetSparkleUpdater.Enums.SecurityMode.OnlyVerifySoftwareDownloads,
                 "F4mUsiZe4gm6muvCfFSvzLMkrP1Z5hczhr4zMj5rZ14=",
@@ -173,7 +174,7 @@ namespace GaldeRelWin
             
             if (_account.IsLoggedIn)
             {
-                await _account.GetProfileAsync(refresh: true);
+                await _account.GetProfileAsync(force: true);
 
                 RefreshPageUserBaseInfo();
 
@@ -420,6 +421,16 @@ namespace GaldeRelWin
             // see https://aka.ms/applicationconfiguration.
             ApplicationConfiguration.Initialize();
 
+            // The container builds MainForm by resolving each constructor parameter, so every
+            // actor interface that MainForm takes must be registered in BuildServiceProvider.
+            Application.Run(BuildServiceProvider().GetRequiredService<MainForm>());
+        }
+
+        /// <summary>
+        /// Registers the configuration, the logging, every actor and MainForm as singletons.
+        /// </summary>
+        internal static ServiceProvider BuildServiceProvider()
+        {
             var services = new ServiceCollection();
 
             var configBuilder = new ConfigurationBuilder();
@@ -448,9 +459,7 @@ namespace GaldeRelWin
             // ui
             services.AddSingleton<MainForm>();
 
-            // The container builds MainForm by resolving each constructor parameter, so every
-            // actor interface that MainForm takes must be registered above.
-            Application.Run(services.BuildServiceProvider().GetRequiredService<MainForm>());
+            return services.BuildServiceProvider();
         }
     }
 }

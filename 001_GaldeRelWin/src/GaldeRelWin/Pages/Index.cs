@@ -541,7 +541,7 @@ namespace GaldeRelWin.Pages
         /// <summary>
         /// Maps each routing mode to the text shown on the mode button.
         /// </summary>
-        private Dictionary<ConnectionMode, string> modelnames = new Dictionary<ConnectionMode, string>()
+        internal Dictionary<ConnectionMode, string> modelnames = new Dictionary<ConnectionMode, string>()
         {
             {ConnectionMode.Global, "全局模式" },
             {ConnectionMode.Smart, "智能模式" },

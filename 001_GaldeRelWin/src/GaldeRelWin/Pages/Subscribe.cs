@@ -19,7 +19,6 @@ using GaldeRelWin.Forms;
 using GaldeRelWin.Pages.Login;
 using GaldeRel.Actor;
 using GaldeRel.Actor.Internal.Core;
-using GaldeRel.Actor.RemoteInterfaces;
 
 namespace GaldeRelWin.Pages
 {

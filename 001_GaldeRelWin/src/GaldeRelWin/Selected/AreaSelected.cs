@@ -22,7 +22,6 @@ using GaldeRel.Actor.Internal.Core;
 using GaldeRelWin.Forms;
 using GaldeRelWin.Pages;
 using GaldeRelWin.Properties;
-using RadioButton = GaldeRelWin.Common.RadioButton;
 
 namespace GaldeRelWin.Selected
 {

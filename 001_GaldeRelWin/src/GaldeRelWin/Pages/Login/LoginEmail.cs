@@ -4,13 +4,11 @@
  * both fields hold text. A successful login reloads the profile, refreshes the main window through
  * whichever page owns this dialog, and may show a password-setting dialog before closing.
  */
-using SunnyUI.Common;
 using System;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
 using GaldeRel.Actor;
-using TurtleWin;
 
 namespace GaldeRelWin.Pages.Login
 {

@@ -10,8 +10,6 @@ using System;
 using System.ComponentModel;
 using GaldeRel.Actor;
 using GaldeRelWin.Forms.UserControls;
-using GaldeRelWin.Pages.Index;
-using GaldeRelWin.Pages.Subscribe;
 
 namespace GaldeRelWin.Pages.Login
 {

@@ -9,8 +9,6 @@
 using GaldeRel;
 using GaldeRel.Actor;
 using GaldeRel.Actor.Internal.Core;
-using GaldeRelWin.Code;
-using GaldeRelWin.Pages.Index;
 using Microsoft.Extensions.Logging;
 using Sunny.UI;
 using System;
@@ -260,15 +258,15 @@ namespace GaldeRelWin.Pages.Login
                 // Only for this owner type does the main window also switch to tab index 2.
                 container.SetTabControIndex(2, "用户信息");
             }
-            else if (Owner is Index.Index)
+            else if (Owner is Index)
             {
-                var par = Owner as Index.Index;
+                var par = Owner as Index;
                 var container = par.Parent.Parent.Parent as MainForm;
                 container.RefreshPageUserBaseInfo();
             }
-            else if (Owner is Pages.Index.Subscribe)
+            else if (Owner is Subscribe)
             {
-                var par = Owner as Pages.Index.Subscribe;
+                var par = Owner as Subscribe;
                 var container = par.Parent.Parent.Parent as MainForm;
                 container.RefreshPageUserBaseInfo();
             }
