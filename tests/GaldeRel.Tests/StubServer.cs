@@ -1,0 +1,61 @@
+using System.Text;
+using System.Text.Json;
+using GaldeRel.Actor;
+using GaldeRelWin;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace GaldeRel.Tests
+{
+    /// <summary>
+    /// The back-end stand-in that scripts/run.sh starts, reached at GALDEREL_API_URL, and its
+    /// stub-only routes (codes sent, QR confirmation as the phone app, feed version, reset).
+    /// </summary>
+    public static class StubServer
+    {
+        public static readonly string BaseUrl = Environment.GetEnvironmentVariable("GALDEREL_API_URL") ?? "http://127.0.0.1:5080";
+        private static readonly HttpClient http = new HttpClient();
+
+        public static string Post(string path, object? body = null)
+        {
+            var content = new StringContent(JsonSerializer.Serialize(body ?? new { }), Encoding.UTF8, "application/json");
+            var response = http.PostAsync(BaseUrl + path, content).GetAwaiter().GetResult();
+            response.EnsureSuccessStatusCode();
+            return response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+        }
+
+        public static void Reset() => Post("/stub/reset");
+
+        public static string CodeSentTo(string to)
+        {
+            var json = http.GetStringAsync(BaseUrl + "/stub/codes/" + Uri.EscapeDataString(to)).GetAwaiter().GetResult();
+            return JsonDocument.Parse(json).RootElement.GetProperty("code").GetString()!;
+        }
+    }
+
+    /// <summary>
+    /// Each test starts from the seeded server and empty local config, with the actors as Program
+    /// registers them.
+    /// </summary>
+    public abstract class ProgramTestBase : IDisposable
+    {
+        protected readonly ServiceProvider services;
+
+        protected ProgramTestBase()
+        {
+            StubServer.Reset();
+            var data_dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Returnees");
+            if (Directory.Exists(data_dir)) Directory.Delete(data_dir, true);
+            services = Program.BuildServiceProvider();
+        }
+
+        protected T Get<T>() where T : notnull => services.GetRequiredService<T>();
+
+        protected async Task SignInAsync(string username = "demo", string password = "demo123")
+        {
+            Assert.True((await Get<IAccountActor>().PasswordLoginAsync(username, password)).IsSucceeded);
+            Assert.True((await Get<IAccountActor>().GetProfileAsync(true)).IsSucceeded);
+        }
+
+        public virtual void Dispose() => services.Dispose();
+    }
+}
