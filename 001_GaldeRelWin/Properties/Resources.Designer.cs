@@ -1,3 +1,4 @@
+#nullable enable
 /*
  * The strongly typed access to the images in Resources.resx.
  */

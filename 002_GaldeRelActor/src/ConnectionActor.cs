@@ -185,7 +185,7 @@ namespace GaldeRel.Actor
 
                 // The second value is the local UTC time in Windows file-time ticks (100 ns since
                 // 1601), not the time that LibBox reports.
-                return new(ResultCode.Success) { Content = (ConnectTime, (ulong)DateTime.UtcNow.ToFileTimeUtc(), TxBytes, RxBytes, uptime, now_time) };
+                return new(ResultCode.Success) { Content = (ConnectTime, (ulong)DateTime.UtcNow.ToFileTimeUtc(), TxBytes, RxBytes, uptime, Conn) };
             }
             catch (Exception e)
             {

@@ -61,7 +61,10 @@ namespace GaldeRel.Protocol
                 started = null;
             }
             Console.WriteLine("[LibBox] stopped");
-            closed?.Invoke(null);
+            // A native library's callback does not carry the caller's exceptions back into the
+            // stop's result.
+            try { closed?.Invoke(null); }
+            catch (Exception e) { Console.WriteLine("[LibBox] onClosed: " + e.Message); }
             return Task.FromResult(0);
         }
 

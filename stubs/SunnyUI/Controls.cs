@@ -391,7 +391,7 @@ public class UIScrollingText : Label
     protected override void OnPaint(PaintEventArgs e)
     {
         e.Graphics.Clear(BackColor);
-        var r = new Rectangle(Width - offset, 0, int.MaxValue / 2, Height);
+        var r = new Rectangle(Width - offset, 0, TextRenderer.MeasureText(Text, Font).Width + 10, Height);
         TextRenderer.DrawText(e.Graphics, Text, Font, r, ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
     }
 

@@ -25,6 +25,7 @@ namespace GaldeRelWin.Pages.User
             gridnotice.AllowUserToAddRows = false;
             gridnotice.ReadOnly = true;
             gridnotice.RowHeadersVisible = false;
+            gridnotice.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             gridnotice.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             gridnotice.AddColumn("标题", "标题", 70);
             gridnotice.AddColumn("发布时间", "发布时间", 30);
