@@ -91,11 +91,16 @@ namespace NetSparkleUpdater
         private readonly string appcastUrl;
         private System.Threading.Timer? loop;
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SparkleUpdater(string appcastUrl, Ed25519Checker signatureVerifier)
         {
             this.appcastUrl = appcastUrl;
             SignatureVerifier = signatureVerifier;
+            // The program that builds the updater is the one being updated.
+            program = Assembly.GetCallingAssembly();
         }
+
+        private readonly Assembly program;
 
         internal Ed25519Checker SignatureVerifier { get; }
         public UIFactory? UIFactory { get; set; }
@@ -176,9 +181,9 @@ namespace NetSparkleUpdater
             return newest;
         }
 
-        internal static Version InstalledVersion()
+        internal Version InstalledVersion()
         {
-            var assembly = Assembly.GetEntryAssembly();
+            var assembly = program;
             var informational = assembly?.GetCustomAttribute<AssemblyInformationalVersionAttribute>()?.InformationalVersion;
             return Parse(informational) ?? Parse(assembly?.GetName().Version?.ToString()) ?? new Version(0, 0, 0, 0);
         }

@@ -1,0 +1,72 @@
+using System.Reflection;
+using GaldeRelWin;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace GaldeRel.Tests
+{
+    /// <summary>
+    /// Runs a test on the UI thread against MainForm as Program builds it, with the program's
+    /// standard output captured, and reaches the forms' own controls and handlers.
+    /// </summary>
+    public abstract class MainFormTestBase : ProgramTestBase
+    {
+        protected readonly StringWriter output = new StringWriter();
+
+        protected MainForm MainForm => Get<MainForm>();
+
+        protected void RunUi(Func<Task> scenario) => UiThread.Run(async () =>
+        {
+            var console = Console.Out;
+            Console.SetOut(TextWriter.Synchronized(output));
+            try
+            {
+                await scenario();
+            }
+            finally
+            {
+                Console.SetOut(console);
+                foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+            }
+        });
+
+        /// <summary>Shows the main window and waits until its load has checked for updates.</summary>
+        protected async Task ShowMainFormAsync()
+        {
+            MainForm.Show();
+            await UiThread.WaitFor(() => Output.Contains("[update]"));
+        }
+
+        protected string Output => output.ToString();
+
+        protected static async Task<T> OpenedAsync<T>(Func<T, bool>? which = null) where T : Form
+        {
+            which ??= _ => true;
+            await UiThread.WaitFor(() => Application.OpenForms.OfType<T>().Any(i => i.Visible && which(i)));
+            return Application.OpenForms.OfType<T>().First(i => i.Visible && which(i));
+        }
+
+        protected TPage Page<TPage>() where TPage : Control => MainForm.MainTabControl.TabPages.Cast<TabPage>().SelectMany(i => i.Controls.OfType<TPage>()).First();
+
+        protected static T Field<T>(object owner, string name)
+        {
+            for (var type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null) return (T)field.GetValue(owner)!;
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        protected static void Call(object owner, string name, params object?[] args)
+        {
+            for (var type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                var method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (method != null) { method.Invoke(owner, args); return; }
+            }
+            throw new MissingMethodException(owner.GetType().Name, name);
+        }
+
+        protected static void Click(object owner, string handler) => Call(owner, handler, owner, EventArgs.Empty);
+    }
+}
