@@ -14,7 +14,19 @@ namespace GaldeRel.Tests
 
         protected MainForm MainForm => Get<MainForm>();
 
-        protected void RunUi(Func<Task> scenario) => UiThread.Run(async () =>
+        protected void RunUi(Func<Task> scenario)
+        {
+            try
+            {
+                RunUiScenario(scenario);
+            }
+            catch (TimeoutException e)
+            {
+                throw new TimeoutException(e.Message + "; output:\n" + Output);
+            }
+        }
+
+        private void RunUiScenario(Func<Task> scenario) => UiThread.Run(async () =>
         {
             var console = Console.Out;
             Console.SetOut(TextWriter.Synchronized(output));
@@ -25,7 +37,12 @@ namespace GaldeRel.Tests
             finally
             {
                 Console.SetOut(console);
-                foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+                // Closing ends the modal loops of dialogs still open, which the scenario runs inside.
+                foreach (var form in Application.OpenForms.Cast<Form>().Reverse().ToList())
+                {
+                    form.Close();
+                    form.Dispose();
+                }
             }
         });
 
@@ -68,5 +85,10 @@ namespace GaldeRel.Tests
         }
 
         protected static void Click(object owner, string handler) => Call(owner, handler, owner, EventArgs.Empty);
+
+        /// <summary>Clicks after the current step, so that a modal dialog it opens does not block the test.</summary>
+        protected static void ClickLater(object owner, string handler) => SynchronizationContext.Current!.Post(_ => Click(owner, handler), null);
+
+        protected static void SetText(object owner, string field, string text) => Field<Control>(owner, field).Text = text;
     }
 }

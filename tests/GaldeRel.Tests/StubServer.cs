@@ -18,16 +18,17 @@ namespace GaldeRel.Tests
         public static string Post(string path, object? body = null)
         {
             var content = new StringContent(JsonSerializer.Serialize(body ?? new { }), Encoding.UTF8, "application/json");
-            var response = http.PostAsync(BaseUrl + path, content).GetAwaiter().GetResult();
+            // Off the calling thread, so that a UI thread's context is not needed to finish the call.
+            var response = Task.Run(() => http.PostAsync(BaseUrl + path, content)).GetAwaiter().GetResult();
             response.EnsureSuccessStatusCode();
-            return response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+            return Task.Run(() => response.Content.ReadAsStringAsync()).GetAwaiter().GetResult();
         }
 
         public static void Reset() => Post("/stub/reset");
 
         public static string CodeSentTo(string to)
         {
-            var json = http.GetStringAsync(BaseUrl + "/stub/codes/" + Uri.EscapeDataString(to)).GetAwaiter().GetResult();
+            var json = Task.Run(() => http.GetStringAsync(BaseUrl + "/stub/codes/" + Uri.EscapeDataString(to))).GetAwaiter().GetResult();
             return JsonDocument.Parse(json).RootElement.GetProperty("code").GetString()!;
         }
     }
@@ -44,7 +45,12 @@ namespace GaldeRel.Tests
         {
             StubServer.Reset();
             var data_dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Returnees");
-            if (Directory.Exists(data_dir)) Directory.Delete(data_dir, true);
+            // An earlier test's page may still be writing its cache: try again a moment later.
+            for (int i = 0; Directory.Exists(data_dir); i++)
+            {
+                try { Directory.Delete(data_dir, true); }
+                catch (IOException) when (i < 20) { Thread.Sleep(100); }
+            }
             services = Program.BuildServiceProvider();
         }
 

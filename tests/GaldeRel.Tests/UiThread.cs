@@ -45,7 +45,7 @@ namespace GaldeRel.Tests
                 }
                 done.Set();
             });
-            done.Wait();
+            if (!done.Wait(TimeSpan.FromSeconds(timeout_seconds + 15))) throw new TimeoutException("the UI thread is stuck");
             if (failure != null) throw new Xunit.Sdk.XunitException(failure.ToString());
         }
 
