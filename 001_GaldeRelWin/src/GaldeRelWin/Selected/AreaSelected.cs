@@ -233,8 +233,10 @@ namespace GaldeRelWin.Selected
                     }
                 }
 
+                e.Value = s;
+
                 // Only the row whose Id matches the currently chosen group gets the highlighted
-                // flat button style and the caption value.
+                // flat button style.
                 if (_index.CurrentServerGroup != null)
                 {
                     if (_index.CurrentServerGroup.Id == grouplist[e.RowIndex].Id)
