@@ -326,7 +326,7 @@ namespace GaldeRel.Actor
                     {
                         channel_stream.Seek(0, SeekOrigin.Begin);
                     }
-                    using (SKBitmap channel_bitmap = SKBitmap.Decode(channel_stream))
+                    using (SKBitmap channel_bitmap = SKBitmap.Decode(new SKManagedStream(channel_stream, false)))
                     {
                         using (SKImage channel_image = SKImage.FromBitmap(channel_bitmap))
                         {

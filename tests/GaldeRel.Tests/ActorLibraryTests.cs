@@ -95,7 +95,8 @@ namespace GaldeRel.Tests
             var payment_bytes = new MemoryStream(); payment.CopyTo(payment_bytes);
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, plain_bytes.ToArray().Take(4));
             Assert.NotEqual(plain_bytes.ToArray(), payment_bytes.ToArray());
-            Assert.StartsWith("data:image/png;base64,", actor.GetQrCodeAsDataImageBase64ForPayment("hello", 101));
+            // The channel icons are read again for every payment code.
+            Assert.Equal(payment_bytes.ToArray(), Convert.FromBase64String(actor.GetQrCodeAsDataImageBase64ForPayment("hello", 201).Substring("data:image/png;base64,".Length)));
         }
 
         [Fact]

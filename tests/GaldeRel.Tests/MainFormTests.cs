@@ -17,7 +17,7 @@ namespace GaldeRel.Tests
                 var index = Page<Index>();
                 await UiThread.WaitFor(() => Field<UILabel>(index, "lbllocation").Text.Contains("127.0.0.1"));
                 await UiThread.WaitFor(() => Field<UIScrollingText>(index, "marquee").Text.Contains("欢迎使用"));
-                Assert.Equal("全局模式", Field<UISymbolButton>(index, "btnmodelchoose").Text);
+                await UiThread.WaitFor(() => Field<UISymbolButton>(index, "btnmodelchoose").Text == "全局模式");
             });
         }
 
