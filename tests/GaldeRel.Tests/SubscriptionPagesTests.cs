@@ -112,16 +112,22 @@ namespace GaldeRel.Tests
         private static List<UIButton> RedeemButtons(PromotionPlan page) =>
             Field<UIFlowLayoutPanel>(page, "flypanel").Panel.Controls.Cast<Control>().SelectMany(i => i.Controls.OfType<UIButton>()).ToList();
 
+        private async Task<PromotionPlan> OpenPromotionAsync()
+        {
+            await SignInAsync();
+            await ShowMainFormAsync();
+            MainForm.SetTabControIndex(2, "推广计划");
+            var page = Page<PromotionPlan>();
+            await UiThread.WaitFor(() => RedeemButtons(page).Count == 3);
+            return page;
+        }
+
         [Fact]
         public void The_promotion_page_shows_the_link_and_points_and_redeems_a_card()
         {
             RunUi(async () =>
             {
-                await SignInAsync();
-                await ShowMainFormAsync();
-                MainForm.SetTabControIndex(2, "推广计划");
-                var page = Page<PromotionPlan>();
-                await UiThread.WaitFor(() => RedeemButtons(page).Count == 3);
+                var page = await OpenPromotionAsync();
                 Assert.Equal($"https://promo.example/login?referer={Get<IAccountActor>().Profile!.Id}", Field<UILinkLabel>(page, "linkplan").Text);
                 Assert.Equal("积分商店 当前积分: 500", Field<UIGroupBox>(page, "groupreward").Text);
                 Assert.Equal(new[] { true, true, false }, RedeemButtons(page).Select(i => i.Enabled));
@@ -140,11 +146,7 @@ namespace GaldeRel.Tests
         {
             RunUi(async () =>
             {
-                await SignInAsync();
-                await ShowMainFormAsync();
-                MainForm.SetTabControIndex(2, "推广计划");
-                var page = Page<PromotionPlan>();
-                await UiThread.WaitFor(() => RedeemButtons(page).Count == 3);
+                var page = await OpenPromotionAsync();
                 var card = RedeemButtons(page)[1];
                 await Get<IAccountActor>().AffiliateRedeemAsync(((RewardModel)card.Tag).Id!.Value);
 
