@@ -320,13 +320,15 @@ public class UIRadioButtonGroupEx : Panel
         foreach (var b in buttons) { Controls.Remove(b); b.Dispose(); }
         buttons.Clear();
         int columns = Math.Max(1, ColumnCount);
+        // Tall enough for the text, however small the item size is.
+        var size = new Size(ItemSize.Width, Math.Max(ItemSize.Height, Font.Height + 6));
         for (int i = 0; i < Items.Count; i++)
         {
             int index = i;
             var b = new RadioButton
             {
-                Text = Items[i]?.ToString(), AutoCheck = false, Size = ItemSize,
-                Location = new Point(Padding.Left + i % columns * ItemSize.Width, Padding.Top + i / columns * ItemSize.Height),
+                Text = Items[i]?.ToString(), AutoCheck = false, Size = size,
+                Location = new Point(Padding.Left + i % columns * size.Width, Padding.Top + i / columns * size.Height),
             };
             b.Click += (s, e) => { if (!updating) SelectedIndex = index; };
             buttons.Add(b);
