@@ -142,8 +142,9 @@ internal static class UITip
         var size = tip.GetPreferredSize(Size.Empty);
         tip.Location = new Point(area.Left + (area.Width - size.Width) / 2, area.Top + (area.Height - size.Height) / 2);
         var timer = new System.Windows.Forms.Timer { Interval = Math.Max(delay, 100) };
-        timer.Tick += (s, e) => { timer.Dispose(); tip.Close(); };
-        tip.FormClosed += (s, e) => tip.Dispose();
+        // Disposed rather than closed: a modal dialog opened meanwhile disables the tip, and a
+        // disabled window is not closed.
+        timer.Tick += (s, e) => { timer.Dispose(); tip.Dispose(); };
         tip.Show();
         timer.Start();
     }

@@ -109,7 +109,6 @@ namespace GaldeRel.Actor.Internal.Core
 
     public class ProviderModel
     {
-        public string? Name { get; set; }
         public string? Redirect_uri { get; set; }
     }
 
@@ -124,7 +123,6 @@ namespace GaldeRel.Actor.Internal.Core
         public long? Id { get; set; }
         public string? Username { get; set; }
         public string? Mobile { get; set; }
-        public string? Email { get; set; }
         public bool? Password_set { get; set; }
         public VpnModel? Vpn { get; set; }
     }
