@@ -25,6 +25,7 @@ if [ -z "${DISPLAY:-}" ]; then
     # A window manager, so that minimising a window works as on a desktop.
     openbox >/dev/null 2>&1 &
     WM_PID=$!
+    sleep 2
 fi
 
 PORT="${STUB_PORT:-5080}"

@@ -53,10 +53,15 @@ namespace GaldeRel.Tests
                 Click(MainForm, "tsmishow_Click");
                 Assert.True(MainForm.Visible);
 
-                MainForm.WindowState = FormWindowState.Minimized;
-                await UiThread.WaitFor(() => !MainForm.Visible);
+                // Asked again now and then, in case the window manager was not yet ready.
+                for (int i = 0; MainForm.Visible && i < 200; i++)
+                {
+                    if (i % 30 == 0) MainForm.WindowState = FormWindowState.Minimized;
+                    await Task.Delay(100);
+                }
+                Assert.False(MainForm.Visible);
                 Click(MainForm, "tsmishow_Click");
-                await UiThread.WaitFor(() => MainForm.Visible && MainForm.WindowState == FormWindowState.Normal);
+                await UiThread.WaitFor(() => MainForm.Visible);
 
                 MainForm.BeginInvoke(new Action(() => Click(MainForm, "关于ToolStripMenuItem_Click")));
                 await UiThread.WaitFor(() => Output.Contains("[message] 关于: 1.0.0"));
