@@ -33,9 +33,14 @@ namespace GaldeRelWin.Properties
 
         internal static Bitmap Payment_Icon_UnionPay => (Bitmap)ResourceManager.GetObject("Payment_Icon_UnionPay", Culture)!;
 
-        internal static Bitmap SignalWeak => (Bitmap)ResourceManager.GetObject("SignalWeak", Culture)!;
+        // The three signal icons (SignalWeak, SignalWell, normarlsigal) are one Bitmap each: the region grid sets them as cell values while formatting, and a new Bitmap each time would repaint the row without end.
+        private static Bitmap? signal_weak;
 
-        internal static Bitmap SignalWell => (Bitmap)ResourceManager.GetObject("SignalWell", Culture)!;
+        internal static Bitmap SignalWeak => signal_weak ??= (Bitmap)ResourceManager.GetObject("SignalWeak", Culture)!;
+
+        private static Bitmap? signal_well;
+
+        internal static Bitmap SignalWell => signal_well ??= (Bitmap)ResourceManager.GetObject("SignalWell", Culture)!;
 
         internal static Bitmap StatusIconConnect => (Bitmap)ResourceManager.GetObject("StatusIconConnect", Culture)!;
 
@@ -49,6 +54,8 @@ namespace GaldeRelWin.Properties
 
         internal static Bitmap logo => (Bitmap)ResourceManager.GetObject("logo", Culture)!;
 
-        internal static Bitmap normarlsigal => (Bitmap)ResourceManager.GetObject("normarlsigal", Culture)!;
+        private static Bitmap? normal_signal;
+
+        internal static Bitmap normarlsigal => normal_signal ??= (Bitmap)ResourceManager.GetObject("normarlsigal", Culture)!;
     }
 }

@@ -24,6 +24,11 @@ public class UIForm : Form
     public Color ControlBoxFillHoverColor { get; set; }
     public Rectangle ZoomScaleRect { get; set; }
 
+    private Form? owner;
+
+    /// <summary>Mono's ShowDialog replaces the Owner set before it with the active window, so the Owner the program set is kept here.</summary>
+    public new Form? Owner { get => owner; set => base.Owner = owner = value; }
+
     public void ShowSuccessTip(string text, int delay = 1000, bool floating = true) => UITip.Show(this, "success", text, delay, Color.FromArgb(40, 150, 80));
     public void ShowErrorTip(string text, int delay = 1000, bool floating = true) => UITip.Show(this, "error", text, delay, Color.FromArgb(200, 60, 60));
     public void ShowInfoTip(string text, int delay = 1000, bool floating = true) => UITip.Show(this, "info", text, delay, Color.FromArgb(60, 100, 170));

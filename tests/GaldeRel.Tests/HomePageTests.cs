@@ -38,8 +38,8 @@ namespace GaldeRel.Tests
                 await UiThread.WaitFor(() => Field<Control>(index, "lbluse").Text.StartsWith("延迟:") && Field<Control>(index, "lbldelay").Text != "");
 
                 Click(index, "gifconnect_Click");
-                await UiThread.WaitFor(() => Connection.ConnectionState == ConnectionState.Disconnected);
-                Assert.False(Field<UIPanel>(index, "paneleconentinfo").Visible);
+                // The tunnel core's close callback marks Disconnected off the UI thread, before the page's own callback runs.
+                await UiThread.WaitFor(() => Connection.ConnectionState == ConnectionState.Disconnected && !Field<UIPanel>(index, "paneleconentinfo").Visible);
 
                 Click(index, "gifconnect_Click");
                 await UiThread.WaitFor(() => Connection.ConnectionState == ConnectionState.Connected);
@@ -86,8 +86,8 @@ namespace GaldeRel.Tests
             RunUi(async () =>
             {
                 var index = await OpenHomeAsync();
-                var area = new AreaSelected(Get<IAccountActor>(), Get<ICommonActor>(), Get<INetworkActor>(), Get<IApiNodeActor>()) { Owner = index };
-                area.Show();
+                ClickLater(index, "btnlocationchoose_Click");
+                var area = await OpenedAsync<AreaSelected>();
                 var grid = Field<UIDataGridView>(area, "datagrid2");
                 await UiThread.WaitFor(() => grid.Rows.Count > 0);
                 var groups = Field<List<ServerGroupInternal>>(area, "grouplist");
@@ -102,8 +102,8 @@ namespace GaldeRel.Tests
                 await UiThread.WaitFor(() => MainForm.MainTabControl.SelectedTab.Text == "订阅");
 
                 MainForm.SetTabControIndex(0, "网络加速");
-                area = new AreaSelected(Get<IAccountActor>(), Get<ICommonActor>(), Get<INetworkActor>(), Get<IApiNodeActor>()) { Owner = index };
-                area.Show();
+                ClickLater(index, "btnlocationchoose_Click");
+                area = await OpenedAsync<AreaSelected>();
                 grid = Field<UIDataGridView>(area, "datagrid2");
                 await UiThread.WaitFor(() => grid.Rows.Count > 0);
                 groups = Field<List<ServerGroupInternal>>(area, "grouplist");
@@ -126,8 +126,8 @@ namespace GaldeRel.Tests
             {
                 var index = await OpenHomeAsync();
                 index.CurrentServerGroup = (await Get<ICommonActor>().GetServerGroupListAsync()).Content!.Server_groups!.First();
-                var area = new AreaSelected(Get<IAccountActor>(), Get<ICommonActor>(), Get<INetworkActor>(), Get<IApiNodeActor>()) { Owner = index };
-                area.Show();
+                ClickLater(index, "btnlocationchoose_Click");
+                var area = await OpenedAsync<AreaSelected>();
 
                 Click(area, "lblautochoose_Click");
 
@@ -142,8 +142,8 @@ namespace GaldeRel.Tests
             RunUi(async () =>
             {
                 var index = await OpenHomeAsync();
-                var modes = new ModelSelected { Owner = index };
-                modes.Show();
+                ClickLater(index, "btnmodelchoose_Click");
+                var modes = await OpenedAsync<ModelSelected>();
                 var smart = modes.Controls.OfType<UIButton>().Single(i => i.Text == "智能模式");
 
                 Call(modes, "mode_Click", smart, EventArgs.Empty);

@@ -40,26 +40,32 @@ namespace GaldeRel.Tests
                 // Closing ends the modal loops of dialogs still open, which the scenario runs inside.
                 foreach (var form in Application.OpenForms.Cast<Form>().Reverse().ToList())
                 {
-                    form.Close();
+                    // Mono closes no form while another modal one is active; a modal one ends by its result.
+                    if (form.Modal) form.DialogResult = DialogResult.Cancel;
+                    else form.Close();
                     form.Dispose();
                 }
             }
         });
 
-        /// <summary>Shows the main window and waits until its load has checked for updates.</summary>
+        /// <summary>
+        /// Shows the main window and waits until its load has checked for updates, after the
+        /// updater's own first check: by then the load has refreshed the pages.
+        /// </summary>
         protected async Task ShowMainFormAsync()
         {
             MainForm.Show();
-            await UiThread.WaitFor(() => Output.Contains("[update]"));
+            await UiThread.WaitFor(() => Output.Split(new[] { "[update]" }, StringSplitOptions.None).Length > 2);
         }
 
         protected string Output => output.ToString();
 
         protected static async Task<T> OpenedAsync<T>(Func<T, bool>? which = null) where T : Form
         {
-            which ??= _ => true;
-            await UiThread.WaitFor(() => Application.OpenForms.OfType<T>().Any(i => i.Visible && which(i)));
-            return Application.OpenForms.OfType<T>().First(i => i.Visible && which(i));
+            // A modal dialog is waited for until it is active: under Mono, a form doesn't close while another modal form is active.
+            Func<T, bool> open = i => i.Visible && (!i.Modal || Form.ActiveForm == i) && (which == null || which(i));
+            await UiThread.WaitFor(() => Application.OpenForms.OfType<T>().Any(open));
+            return Application.OpenForms.OfType<T>().First(open);
         }
 
         protected TPage Page<TPage>() where TPage : Control => MainForm.MainTabControl.TabPages.Cast<TabPage>().SelectMany(i => i.Controls.OfType<TPage>()).First();

@@ -49,8 +49,8 @@ namespace GaldeRel.Tests
             {
                 await ShowMainFormAsync();
                 MainForm.SetTabControIndex(1, "订阅");
-                var form = new LoginForm(Account, Get<IConfigActor>(), Get<IAppActor>()) { Owner = Page<Subscribe>() };
-                form.Show();
+                ClickLater(Page<Subscribe>(), "btnpay_Click");
+                var form = await OpenedAsync<LoginForm>();
                 var page = form.Controls.OfType<LoginPage>().Single();
                 await UiThread.WaitFor(() => Field<string?>(page, "qrcode_uuid") != null);
 
@@ -69,9 +69,9 @@ namespace GaldeRel.Tests
         {
             RunUi(async () =>
             {
-                await ShowMainFormAsync();
-                var phone = new LoginPhone(Account, Get<IConfigActor>()) { Owner = Page<Index>() };
-                phone.Show();
+                var info = await OpenUserInfoAsync();
+                ClickLater(info.Controls.OfType<LoginPage>().Single(), "btnphone_Click");
+                var phone = await OpenedAsync<LoginPhone>();
 
                 Click(phone, "getcode_Click");
                 Assert.Contains("[tip] error: 请输入手机号", Output);
@@ -94,11 +94,14 @@ namespace GaldeRel.Tests
                 ClickLater(phone, "btnOK_Click");
                 var password = await OpenedAsync<PasswordSet>();
                 Assert.False(Field<UITextBox>(password, "txtoldpass").Visible);
+                // The user page that owns the dialog shows the account before the dialog closes.
+                Assert.True(info.Controls.Contains(Field<UIPanel>(info, "pannelinfo")));
+                Assert.Equal("+8613700000002", Field<UILabel>(info, "lblaccount").Text);
                 password.Close();
 
                 await UiThread.WaitFor(() => !phone.Visible);
                 Assert.Equal(DialogResult.OK, phone.DialogResult);
-                Assert.Equal("+8613700000002", Account.Profile!.Username);
+                Assert.Equal("用户信息", MainForm.MainTabControl.SelectedTab.Text);
             });
         }
 
@@ -108,8 +111,8 @@ namespace GaldeRel.Tests
             RunUi(async () =>
             {
                 var info = await OpenUserInfoAsync();
-                var email = new LoginEmail(Account, Get<IConfigActor>()) { Owner = info };
-                email.Show();
+                ClickLater(info.Controls.OfType<LoginPage>().Single(), "btnemail_Click");
+                var email = await OpenedAsync<LoginEmail>();
 
                 Click(email, "getcode_Click");
                 Assert.Contains("[tip] error: 请输入邮箱", Output);
@@ -117,10 +120,13 @@ namespace GaldeRel.Tests
                 Click(email, "getcode_Click");
                 await UiThread.WaitFor(() => Output.Contains("[tip] success: 验证码已发送"));
                 SetText(email, "txtcode", StubServer.CodeSentTo("demo@example.com"));
+                // Read once the dialog's handler has ended, before the sign-in page's own refresh runs.
+                string? account_when_closed = null;
+                email.HandleDestroyed += (s, e) => account_when_closed = Field<UILabel>(info, "lblaccount").Text;
                 Click(email, "btnOK_Click");
 
-                await UiThread.WaitFor(() => !email.Visible);
-                Assert.Equal("demo", Field<UILabel>(info, "lblaccount").Text);
+                await UiThread.WaitFor(() => account_when_closed != null);
+                Assert.Equal("demo", account_when_closed);
                 Assert.Equal("用户信息", MainForm.MainTabControl.SelectedTab.Text);
             });
         }
@@ -155,8 +161,10 @@ namespace GaldeRel.Tests
             RunUi(async () =>
             {
                 await SignInAsync();
-                var form = new PasswordSet(Account, Get<IConfigActor>());
-                form.Show();
+                var info = await OpenUserInfoAsync();
+                await UiThread.WaitFor(() => Field<UILabel>(info, "lblaccount").Text == "demo");
+                ClickLater(info, "linkpassword_Click");
+                var form = await OpenedAsync<PasswordSet>();
                 string[] tips = { "旧密码不能为空", "新密码和旧密码不能一致", "新密码不能为空", "两次新密码输入不一致" };
                 var steps = new[] { ("", "x", "x"), ("demo123", "demo123", "demo123"), ("demo123", "", ""), ("demo123", "secret1", "secret2") };
                 for (int i = 0; i < steps.Length; i++)
@@ -165,8 +173,9 @@ namespace GaldeRel.Tests
                     SetText(form, "txtoldpass", old);
                     SetText(form, "txtpassword", password);
                     SetText(form, "txtconfirmpassword", confirm);
+                    int written = Output.Length;
                     Click(form, "btnOK_Click");
-                    Assert.EndsWith("[tip] error: " + tips[i], Output.Trim());
+                    Assert.Equal("[tip] error: " + tips[i], Output.Substring(written).Trim());
                 }
 
                 SetText(form, "txtconfirmpassword", "secret1");

@@ -1,51 +1,49 @@
 namespace GaldeRel.Tests
 {
     /// <summary>
-    /// Runs scenarios on one thread with a WindowsFormsSynchronizationContext, pumping its messages
-    /// as the program's UI thread would (Mono's WinForms keeps to one UI thread), until each ends.
+    /// Runs scenarios on one thread with a WindowsFormsSynchronizationContext, inside
+    /// Application.Run as the program's UI thread is (Mono's WinForms keeps to one UI thread, and
+    /// its ShowDialog acts on the application context), until each ends.
     /// </summary>
     public static class UiThread
     {
-        private static readonly System.Collections.Concurrent.BlockingCollection<Action> work = new();
+        private static readonly object start_lock = new();
 
-        private static Thread? thread;
+        private static SynchronizationContext? context;
 
         private static void Start()
         {
-            thread = new Thread(() =>
+            using var ready = new ManualResetEventSlim();
+            var thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                foreach (var item in work.GetConsumingEnumerable()) item();
+                context = new WindowsFormsSynchronizationContext();
+                SynchronizationContext.SetSynchronizationContext(context);
+                ready.Set();
+                Application.Run(new ApplicationContext());
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
+            ready.Wait();
         }
 
         public static void Run(Func<Task> scenario, int timeout_seconds = 60)
         {
-            lock (work) if (thread == null) Start();
+            lock (start_lock) if (context == null) Start();
             Exception? failure = null;
-            using var done = new ManualResetEventSlim();
-            work.Add(() =>
+            var done = new ManualResetEventSlim();
+            context!.Post(async _ =>
             {
                 try
                 {
-                    var task = scenario();
-                    var deadline = DateTime.UtcNow.AddSeconds(timeout_seconds);
-                    while (!task.IsCompleted && DateTime.UtcNow < deadline)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(10);
-                    }
-                    failure = task.IsCompleted ? task.Exception?.GetBaseException() : new TimeoutException("the scenario did not end");
+                    await scenario();
                 }
                 catch (Exception e)
                 {
                     failure = e;
                 }
                 done.Set();
-            });
-            if (!done.Wait(TimeSpan.FromSeconds(timeout_seconds + 15))) throw new TimeoutException("the UI thread is stuck");
+            }, null);
+            if (!done.Wait(TimeSpan.FromSeconds(timeout_seconds))) throw new TimeoutException("the scenario did not end");
             if (failure != null) throw new Xunit.Sdk.XunitException(failure.ToString());
         }
 
