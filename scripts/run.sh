@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Installs what is missing (Debian's mono-complete, xvfb, openbox, fonts-wqy-microhei), builds everything,
+# Installs what is missing (Debian's mono-complete, xvfb, openbox, trayer, fonts-wqy-microhei), builds everything,
 # starts the back-end stand-in server on 127.0.0.1 and then either runs all tests (`test`) or the
 # WinForms program under Mono (`start`), with the settings pointing at that server.
 set -euo pipefail
@@ -9,6 +9,7 @@ need=()
 command -v mono >/dev/null || need+=(mono-complete)
 command -v Xvfb >/dev/null || need+=(xvfb)
 command -v openbox >/dev/null || need+=(openbox)
+command -v trayer >/dev/null || need+=(trayer)
 [ -e /usr/share/fonts/truetype/wqy/wqy-microhei.ttc ] || need+=(fonts-wqy-microhei)
 if [ ${#need[@]} -gt 0 ]; then
     apt-get update
@@ -26,6 +27,10 @@ if [ -z "${DISPLAY:-}" ]; then
     openbox >/dev/null 2>&1 &
     WM_PID=$!
     sleep 2
+    # A system tray for the program's tray icon, which shows only if the tray runs first.
+    trayer --edge top --align right >/dev/null 2>&1 &
+    TRAY_PID=$!
+    sleep 1
 fi
 
 PORT="${STUB_PORT:-5080}"
@@ -34,7 +39,7 @@ export GALDEREL_UPDATE_URL="http://127.0.0.1:$PORT"
 export MONO_IOMAP=all
 dotnet stubs/Server/bin/Release/net10.0/Server.dll --urls "$GALDEREL_API_URL" > stub-server.log 2>&1 &
 SERVER_PID=$!
-trap 'kill $SERVER_PID ${WM_PID:-} ${XVFB_PID:-} 2>/dev/null || true' EXIT
+trap 'kill $SERVER_PID ${TRAY_PID:-} ${WM_PID:-} ${XVFB_PID:-} 2>/dev/null || true' EXIT
 for _ in $(seq 1 100); do
     curl -sf "$GALDEREL_API_URL/api/common/currency/list" >/dev/null && break
     sleep 0.2

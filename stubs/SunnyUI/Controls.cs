@@ -64,6 +64,15 @@ public class UIButton : Button
     public UIStyle Style { get; set; }
     public bool StyleCustomMode { get; set; }
     public Rectangle ZoomScaleRect { get; set; }
+
+    /// <summary>Paints as Sunny.UI paints its own buttons: the fill, the border and the text centred over the whole button (Mono's Button draws no text that doesn't fit its inner area).</summary>
+    protected override void OnPaint(PaintEventArgs e)
+    {
+        e.Graphics.Clear(BackColor.A == 255 || Parent == null ? BackColor : Parent.BackColor);
+        using (var pen = new Pen(RectColor)) e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
+        TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : Color.Gray,
+            TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+    }
 }
 
 public class UISymbolButton : UIButton
@@ -152,6 +161,7 @@ public class UITextBox : Panel
 {
     private readonly TextBox box = new TextBox { BorderStyle = BorderStyle.None, Dock = DockStyle.Fill };
     private readonly Button button = new Button { Dock = DockStyle.Right, Width = 29, Visible = false, Text = "•", FlatStyle = FlatStyle.Flat, TabStop = false };
+    private readonly Label watermark = new Label { Dock = DockStyle.Fill, ForeColor = Color.Gray, Visible = false };
 
     public UITextBox()
     {
@@ -159,8 +169,11 @@ public class UITextBox : Panel
         Padding = new Padding(4);
         Controls.Add(box);
         Controls.Add(button);
+        Controls.Add(watermark);
+        watermark.BringToFront();
+        watermark.Click += (s, e) => box.Focus();
         button.Click += (s, e) => ButtonClick?.Invoke(this, e);
-        box.TextChanged += (s, e) => OnTextChanged(e);
+        box.TextChanged += (s, e) => { ShowWatermark(); OnTextChanged(e); };
         box.KeyDown += (s, e) => OnKeyDown(e);
         box.KeyUp += (s, e) => OnKeyUp(e);
         box.KeyPress += (s, e) => OnKeyPress(e);
@@ -179,13 +192,13 @@ public class UITextBox : Panel
     public Color ButtonFillPressColor { get; set; }
     public int ButtonSymbol { get; set; }
     public int ButtonSymbolSize { get; set; }
-    public Color FillColor { get => box.BackColor; set { box.BackColor = value; BackColor = value; } }
+    public Color FillColor { get => box.BackColor; set { box.BackColor = value; BackColor = value; watermark.BackColor = value; } }
     public Color RectColor { get; set; }
     public Color ScrollBarColor { get; set; }
     public bool ShowText { get; set; }
     public int Symbol { get; set; }
     public Color SymbolColor { get; set; }
-    public string Watermark { get; set; } = "";
+    public string Watermark { get => watermark.Text; set { watermark.Text = value; ShowWatermark(); } }
     public UIStyle Style { get; set; }
     public bool StyleCustomMode { get; set; }
     public Rectangle ZoomScaleRect { get; set; }
@@ -201,6 +214,9 @@ public class UITextBox : Panel
         base.OnGotFocus(e);
         box.Focus();
     }
+
+    /// <summary>The watermark, greyed, stands in the box while it is empty; a click on it goes to the box.</summary>
+    private void ShowWatermark() => watermark.Visible = box.Text.Length == 0 && watermark.Text.Length > 0;
 }
 
 public class UIRichTextBox : RichTextBox

@@ -35,6 +35,7 @@ namespace GaldeRelWin.Forms
             var label = new UILabel
             {
                 Text = content,
+                UseMnemonic = false,
                 Location = new Point(20, 410),
                 Size = new Size(380, 90),
                 ForeColor = Color.FromArgb(107, 134, 194),
