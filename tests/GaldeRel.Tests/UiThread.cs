@@ -17,9 +17,14 @@ namespace GaldeRel.Tests
             var thread = new Thread(() =>
             {
                 context = new WindowsFormsSynchronizationContext();
-                SynchronizationContext.SetSynchronizationContext(context);
                 ready.Set();
-                Application.Run(new ApplicationContext());
+                // The program's 退出 ends the message loop with Application.Exit, and the loop's
+                // synchronization context with it: both start again, so that the scenario goes on.
+                while (true)
+                {
+                    SynchronizationContext.SetSynchronizationContext(context);
+                    Application.Run(new ApplicationContext());
+                }
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
