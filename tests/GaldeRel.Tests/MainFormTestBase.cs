@@ -62,8 +62,8 @@ namespace GaldeRel.Tests
 
         protected static async Task<T> OpenedAsync<T>(Func<T, bool>? which = null) where T : Form
         {
-            // A modal dialog is waited for until it is active: under Mono, a form doesn't close while another modal form is active.
-            Func<T, bool> open = i => i.Visible && (!i.Modal || Form.ActiveForm == i) && (which == null || which(i));
+            // Also waited for: no other modal form still active, as under Mono no form closes while one is.
+            Func<T, bool> open = i => i.Visible && (Form.ActiveForm is not { Modal: true } active || active == i) && (which == null || which(i));
             await UiThread.WaitFor(() => Application.OpenForms.OfType<T>().Any(open));
             return Application.OpenForms.OfType<T>().First(open);
         }
