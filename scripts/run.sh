@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Installs what is missing (Debian's mono-complete, xvfb, openbox, trayer, fonts-wqy-microhei), builds everything,
+# Installs what is missing (Debian's mono-complete, xvfb, openbox, trayer, fonts-wqy-microhei, fonts-font-awesome), builds everything,
 # starts the back-end stand-in server on 127.0.0.1 and then either runs all tests (`test`) or the
 # WinForms program under Mono (`start`), with the settings pointing at that server.
 set -euo pipefail
@@ -11,6 +11,7 @@ command -v Xvfb >/dev/null || need+=(xvfb)
 command -v openbox >/dev/null || need+=(openbox)
 command -v trayer >/dev/null || need+=(trayer)
 [ -e /usr/share/fonts/truetype/wqy/wqy-microhei.ttc ] || need+=(fonts-wqy-microhei)
+[ -e /usr/share/fonts/truetype/font-awesome/fontawesome-webfont.ttf ] || need+=(fonts-font-awesome)
 if [ ${#need[@]} -gt 0 ]; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y "${need[@]}"

@@ -22,10 +22,24 @@ public class UILabel : Label
 
 public class UISymbolLabel : UILabel
 {
-    public int Symbol { get; set; }
-    public int SymbolSize { get; set; }
-    public Color SymbolColor { get; set; }
+    private int symbol;
+    private Color symbolColor;
+
+    public int Symbol { get => symbol; set { symbol = value; Invalidate(); } }
+    public int SymbolSize { get; set; } = 24;
+    public Color SymbolColor { get => symbolColor; set { symbolColor = value; Invalidate(); } }
     public int Radius { get; set; }
+
+    /// <summary>Draws Symbol, a FontAwesome 4.7 code point, centred when there is no text, else in the left padding, as Sunny.UI does.</summary>
+    protected override void OnPaint(PaintEventArgs e)
+    {
+        base.OnPaint(e);
+        if (Symbol <= 0 || Symbol > 0xFFFF) return;
+        var bounds = string.IsNullOrEmpty(Text) ? ClientRectangle : new Rectangle(0, 0, Padding.Left, Height);
+        using var font = new Font("FontAwesome", SymbolSize, GraphicsUnit.Pixel);
+        TextRenderer.DrawText(e.Graphics, ((char)Symbol).ToString(), font, bounds, SymbolColor,
+            TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+    }
 }
 
 public class UILinkLabel : LinkLabel
@@ -236,6 +250,8 @@ public class UICheckBox : CheckBox
     public event UIBoolValueChangedEventHandler? ValueChanged;
     public UIStyle Style { get; set; }
     public Rectangle ZoomScaleRect { get; set; }
+    // Sunny.UI draws its box in this padding; only stored, so that WinForms' box is not pushed out of a small control.
+    public new Padding Padding { get; set; }
 
     protected override void OnCheckedChanged(EventArgs e)
     {

@@ -99,6 +99,8 @@ public class UIComboDataGridView : Panel
     public bool ShowFilter { get; set; }
     public string FilterColumnName { get; set; } = "";
     public Size ItemSize { get; set; } = new Size(300, 240);
+    // Sunny.UI draws its drop-down arrow in this padding; only stored, so the button sits at the right edge and the text gets the rest.
+    public new Padding Padding { get; set; }
     public UIDropDownStyle DropDownStyle { get => dropDownStyle; set { dropDownStyle = value; box.ReadOnly = value == UIDropDownStyle.DropDownList; } }
 
     [System.ComponentModel.Browsable(true)]
