@@ -4,10 +4,10 @@
  * checks the HTTP status and required fields, and returns a Result of Success or Exception with a
  * readable message. The password, mobile-code and email-code logins store the user id and username
  * in plain config and both tokens in secure config, then set IsLoggedIn. LogoutAsync always wipes
- * those keys, the stored profile and the profile cache. GetProfileAsync reads a 30-minute app
- * cache first and otherwise calls GetProfileInternalAsync, which sets IsLoggedIn, Profile and the
- * stored user_profile from the server's answer. Every method sorts errors three ways: a 422 whose
- * body parses as ErrorModel, any other ApiException, and any other exception.
+ * those keys, the stored and in-memory profile and the profile cache. GetProfileAsync reads a
+ * 30-minute app cache first and otherwise calls GetProfileInternalAsync, which sets IsLoggedIn,
+ * Profile and the stored user_profile from the server's answer. Every method sorts errors three
+ * ways: a 422 whose body parses as ErrorModel, any other ApiException, and any other exception.
  */
 using GaldeRel.Actor.Internal.Core;
 using GaldeRel.Protocol;
@@ -152,7 +152,7 @@ namespace GaldeRel.Actor
                 {
                     // A body that is the JSON literal null deserializes to null, so the check
                     // below sends it to the generic message path.
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         // This early return clears the in-memory state but returns before the
@@ -218,7 +218,7 @@ namespace GaldeRel.Actor
             {
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -278,7 +278,7 @@ namespace GaldeRel.Actor
             {
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -320,7 +320,7 @@ namespace GaldeRel.Actor
             {
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -378,7 +378,7 @@ namespace GaldeRel.Actor
             {
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -428,7 +428,7 @@ namespace GaldeRel.Actor
                 // parsing.
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -456,6 +456,7 @@ namespace GaldeRel.Actor
                 await this.app_config_actor.RemoveCache("AccountActor", "Profile");
                 // 更新登录状态
                 this.IsLoggedIn = false;
+                this.Profile = null;
             }
         }
 
@@ -502,7 +503,7 @@ namespace GaldeRel.Actor
             {
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -554,7 +555,7 @@ namespace GaldeRel.Actor
                 // and message when the body parses.
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -603,7 +604,7 @@ namespace GaldeRel.Actor
             {
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result<RedeemResponseModel>(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -658,7 +659,7 @@ namespace GaldeRel.Actor
             {
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result<SubscribeResponseModel>(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -702,7 +703,7 @@ namespace GaldeRel.Actor
             {
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result<QrCodeScanRecordUuid>(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");
@@ -750,7 +751,7 @@ namespace GaldeRel.Actor
             {
                 if (e.StatusCode == 422 && string.IsNullOrEmpty(e.Response) == false)
                 {
-                    var response = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(e.Response);
+                    var response = ErrorModel.Parse(e.Response);
                     if (response != null)
                     {
                         return new Result<QrCodeScanRecordStatus>(ResultCode.Exception, $"操作失败: {response.Code} {response.Message}.");

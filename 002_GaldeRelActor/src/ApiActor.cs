@@ -211,8 +211,9 @@ namespace GaldeRel.Actor {
         }
 
         protected async Task OnProcessResponse(HttpResponseMessage response) {
-            // Only 401 responses are handled; all others pass through unchanged.
-            if(response.StatusCode == System.Net.HttpStatusCode.Unauthorized) {
+            // Only 401 responses are handled; all others pass through unchanged. A 401 to the
+            // refresh request itself is not refreshed again, so a rejected refresh token ends there.
+            if(response.StatusCode == System.Net.HttpStatusCode.Unauthorized && response.RequestMessage?.RequestUri?.AbsolutePath.EndsWith("/api/auth/refresh") != true) {
                 Result result = await RefreshAsync();
                 // If the refresh fails or the response has no request attached, the caller simply
                 // receives the original 401.
@@ -225,15 +226,17 @@ namespace GaldeRel.Actor {
                         // Sent directly on http_client rather than through an API client, so a
                         // second 401 here is not refreshed again and the retry happens at most
                         // once per response.
-                        HttpResponseMessage new_response = await http_client.SendAsync(request);
+                        using HttpResponseMessage new_response = await http_client.SendAsync(request);
                         // The caller keeps its original response object, so the retried result is
                         // copied into it field by field.
                         response.StatusCode = new_response.StatusCode;
                         response.ReasonPhrase = new_response.ReasonPhrase;
                         response.Version = new_response.Version;
                         // The new body is buffered into memory synchronously before being
-                        // attached.
+                        // attached; the body it replaces is released.
+                        HttpContent? replaced_content = response.Content;
                         response.Content = CloneHttpContentAsync(new_response.Content).ConfigureAwait(false).GetAwaiter().GetResult();
+                        replaced_content?.Dispose();
                         // New headers are added to those already on the original response rather
                         // than replacing them.
                         foreach(KeyValuePair<string, IEnumerable<string>> value in new_response.Headers) {

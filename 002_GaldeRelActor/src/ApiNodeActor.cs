@@ -104,7 +104,7 @@ namespace GaldeRel.Actor
             }
             else if (response.StatusCode == (HttpStatusCode)422 && response.Content != null)
             {
-                ErrorModel? ex = JsonSerializer.Deserialize<ErrorModel>(response.Content);
+                ErrorModel? ex = ErrorModel.Parse(response.Content);
                 if (ex != null)
                 {
                     return new Result<IApiNodeActor.ConnectResponseModel>(

@@ -213,7 +213,8 @@ namespace GaldeRel.Actor
             if (remote_version != null && remote_version.Version != null)
             {
                 await this.GetAppConfigAsync();
-                if (string.Compare(remote_version.Version, AppConstants.Version) > 0)
+                // Compared part by part as numbers, so 1.10.0 is newer than 1.9.0.
+                if (System.Version.TryParse(remote_version.Version, out System.Version? remote) && remote > System.Version.Parse(AppConstants.Version))
                 {
                     return (true, AppConstants.Version, remote_version.Version);
                 }
@@ -320,7 +321,9 @@ namespace GaldeRel.Actor
 
             using (SKBitmap bitmap = barcode_writer.Write(content))
             {
+                // The channel icons are shared streams, so one code at a time reads each.
                 if (channel_stream != null)
+                lock (channel_stream)
                 {
                     if (channel_stream.CanSeek)
                     {
@@ -341,8 +344,9 @@ namespace GaldeRel.Actor
                 }
                 MemoryStream stream = new MemoryStream();
                 using (SKImage image = SKImage.FromBitmap(bitmap))
+                using (SKData data = image.Encode(SKEncodedImageFormat.Png, 80))
                 {
-                    image.Encode(SKEncodedImageFormat.Png, 80).SaveTo(stream);
+                    data.SaveTo(stream);
                 }
                 stream.Seek(0, SeekOrigin.Begin);
 

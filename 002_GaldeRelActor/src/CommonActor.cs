@@ -461,7 +461,7 @@ public class CommonActor : ICommonActor
                 // Uses the default JsonSerializer options, which match property names
                 // case-sensitively, so the body's field names must match ErrorModel's property
                 // names or any naming attributes on them.
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 // A body that is the JSON literal null deserializes to null and falls through to
                 // the generic message below.
                 if (error is not null)
@@ -503,7 +503,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<RecentListResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -543,7 +543,7 @@ public class CommonActor : ICommonActor
             // message taking the place of the exception text.
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<ServerGroupListResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -580,7 +580,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<RewardListResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -618,7 +618,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<SubscriptionListResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -655,7 +655,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<SubscriptionPaymentListResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -690,7 +690,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<CurrencyListResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -726,7 +726,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<ClientConfigResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -761,7 +761,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<ClientRouteConfigResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -797,7 +797,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<GeoLocationResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -832,7 +832,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<InformationResponseModel>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");
@@ -870,7 +870,7 @@ public class CommonActor : ICommonActor
         {
             if (ex.StatusCode == 422 && !string.IsNullOrEmpty(ex.Response))
             {
-                ErrorModel? error = System.Text.Json.JsonSerializer.Deserialize<ErrorModel>(ex.Response);
+                ErrorModel? error = ErrorModel.Parse(ex.Response);
                 if (error is not null)
                 {
                     return new Result<InformationResponseModel2>(ResultCode.Failed, $"操作失败: {error.Code} {error.Message}.");

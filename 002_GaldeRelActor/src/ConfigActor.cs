@@ -8,6 +8,7 @@
 using Microsoft.Extensions.Logging;
 using System.IO.Compression;
 using BrotliSharpLib;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 
@@ -62,12 +63,25 @@ namespace GaldeRel.Actor
         }
 
         /// <summary>
-        /// The Secure variants delegate to the same plain key files, so a value written with
-        /// SecureSetAsync can be read with GetAsync and vice versa.
+        /// The Secure variants keep the value in the same key file, encrypted for the current
+        /// user with DPAPI, so other users of the machine-wide folder cannot read it. A value that
+        /// does not decrypt reads as missing.
         /// </summary>
-        public async ValueTask<string?> SecureGetAsync(string key) => await GetAsync(key);
+        public async ValueTask<string?> SecureGetAsync(string key)
+        {
+            var value = await GetAsync(key);
+            if (value is null) return null;
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(value), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception e) when (e is FormatException || e is CryptographicException)
+            {
+                return null;
+            }
+        }
 
-        public async ValueTask SecureSetAsync(string key, string value) => await SetAsync(key, value);
+        public async ValueTask SecureSetAsync(string key, string value) => await SetAsync(key, Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser)));
 
         public bool SecureRemove(string key) => Remove(key);
 

@@ -16,7 +16,7 @@ namespace GaldeRel.Actor
         {
             try
             {
-                var p = new Ping();
+                using var p = new Ping();
                 var r = await p.SendPingAsync(ip, 3000);
 
                 if (r.Status != IPStatus.Success) return null;

@@ -108,9 +108,9 @@ app.MapPost("/api/auth/login/email", (CodeLogin? b) => Locked(() =>
     return st.TakeCode(to, b?.Code) ? Results.Ok(st.SignIn(st.UserForContact(null, to))) : Refuse("code_incorrect", "验证码错误");
 }));
 
-// An unknown refresh token is a 422, not a 401: the client answers any 401 by refreshing, so a 401 here would loop.
-app.MapPost("/api/auth/refresh", (RefreshRequest? b) => Locked(() =>
-    st.RefreshPair(b?.RefreshToken) is { } pair ? Results.Ok(pair) : Refuse("refresh_token_invalid", "登录已失效，请重新登录")));
+// An unknown refresh token is a 401, like any rejected credential.
+app.MapPost("/api/auth/refresh", (HttpContext ctx, RefreshRequest? b) => Locked(() =>
+    st.RefreshPair(b?.RefreshToken) is { } pair ? Results.Ok(pair) : Unauthorized(ctx)));
 app.MapPost("/api/auth/logout", (HttpContext ctx) => Authed(ctx, (u, session) => { st.EndSession(session); return Results.NoContent(); }));
 
 // ---- QR sign-in ----

@@ -17,8 +17,10 @@ namespace GaldeRel.Tests
             await actor.SetAsync(key, new List<long> { 3, 5 });
             Assert.Equal(new List<long> { 3, 5 }, await actor.GetAsync<List<long>>(key));
 
+            // A secret is kept encrypted for the current user.
             await actor.SecureSetAsync(key, "token");
-            Assert.Equal("token", await actor.GetAsync(key));
+            Assert.Equal("token", await actor.SecureGetAsync(key));
+            Assert.DoesNotContain("token", await actor.GetAsync(key));
 
             var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Returnees", "Config", key + ".dat");
             Assert.NotEqual((byte)'"', File.ReadAllBytes(path)[0]);

@@ -27,7 +27,10 @@ namespace GaldeRel.Tests
                     await UiThread.WaitFor(() => connection.ConnectionState == ConnectionState.Connected);
                     Assert.Contains("server 127.0.0.1:51820, default outbound direct-out", output.ToString());
 
-                    Assert.True((await connection.GetStatusAsync()).IsSucceeded);
+                    var status = await connection.GetStatusAsync();
+                    Assert.True(status.IsSucceeded);
+                    // The tunnel core's status carries no connections.
+                    Assert.Equal(0UL, status.Content.connections);
 
                     await connection.DisconnectAsync();
                     await UiThread.WaitFor(() => connection.ConnectionState == ConnectionState.Disconnected);

@@ -71,6 +71,7 @@ namespace GaldeRel.Tests
 
             Assert.False(result.IsSucceeded);
             Assert.False(Account.IsLoggedIn);
+            Assert.Null(Account.Profile);
             Assert.Null(await Config.SecureGetAsync("access_token"));
             Assert.Null(await Get<IAppConfigActor>().GetCacheAsync<CacheItem<ProfileResponseModel>>("AccountActor", "Profile"));
         }
@@ -114,6 +115,13 @@ namespace GaldeRel.Tests
 
             Assert.True(result.IsSucceeded, result.Message);
             Assert.NotEqual("expired", await Config.SecureGetAsync("access_token"));
+
+            // A refresh token the server rejects ends in a failure, not in another refresh.
+            await Config.SecureSetAsync("access_token", "expired");
+            await Config.SecureSetAsync("refresh_token", "rejected");
+            var refused = Account.GetProfileAsync(true).AsTask();
+            Assert.Same(refused, await Task.WhenAny(refused, Task.Delay(30000)));
+            Assert.False(refused.Result.IsSucceeded);
         }
 
         [Fact]

@@ -3,6 +3,7 @@
  * the wire, PingTimeMs "ping_time_ms"); the API clients apply that naming, while the config and
  * cache files keep the property names as written.
  */
+using System.Text.Json;
 using System.Text.Json.Serialization;
 
 namespace GaldeRel.Actor.Internal.Core
@@ -72,6 +73,21 @@ namespace GaldeRel.Actor.Internal.Core
 
     public class ErrorModel
     {
+        /// <summary>
+        /// A 422 body as ErrorModel, or null where the body is no JSON, such as an HTML error page.
+        /// </summary>
+        public static ErrorModel? Parse(string body)
+        {
+            try
+            {
+                return JsonSerializer.Deserialize<ErrorModel>(body);
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
+        }
+
         [JsonPropertyName("code")]
         public string? Code { get; set; }
 
