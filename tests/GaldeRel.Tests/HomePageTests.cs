@@ -49,6 +49,20 @@ namespace GaldeRel.Tests
         }
 
         [Fact]
+        public void The_home_page_loads_when_the_server_group_and_announcement_requests_fail()
+        {
+            using var server = new HtmlErrorServer();
+            RunUi(async () =>
+            {
+                await ShowMainFormAsync();
+                var index = Page<Index>();
+                // The load goes on to the saved mode.
+                await UiThread.WaitFor(() => Field<UISymbolButton>(index, "btnmodelchoose").Text != "智能选择");
+                Assert.Equal("", Field<UIScrollingText>(index, "marquee").Text);
+            });
+        }
+
+        [Fact]
         public void A_refusing_node_shows_its_message_and_stays_disconnected()
         {
             RunUi(async () =>

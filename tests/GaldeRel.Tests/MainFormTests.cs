@@ -92,7 +92,7 @@ namespace GaldeRel.Tests
                 StubServer.Reset();
                 MainForm.Show();
                 var login = await OpenedAsync<GaldeRelWin.Pages.Login.LoginForm>();
-                Assert.Contains("[tip] success: 登录刷新失败，请重新登录！", Output);
+                Assert.Contains("[tip] error: 登录刷新失败，请重新登录！", Output);
                 login.Close();
             });
         }

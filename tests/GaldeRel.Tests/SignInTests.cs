@@ -76,6 +76,8 @@ namespace GaldeRel.Tests
                 Click(phone, "getcode_Click");
                 Assert.Contains("[tip] error: 请输入手机号", Output);
                 var gdcode = Field<UIComboDataGridView>(phone, "gdcode");
+                // A double-click on the column header chooses nothing.
+                Call(phone, "DataGridView_CellDoubleClick", gdcode.DataGridView, new DataGridViewCellEventArgs(0, -1));
                 var row = gdcode.DataGridView.Rows.Cast<DataGridViewRow>().First(i => (string)i.Cells["代码"].Value == "+86");
                 Call(phone, "Gdcode_SelectIndexChange", gdcode, row.Index);
                 SetText(phone, "txtmobile", "13700000002");
@@ -120,6 +122,12 @@ namespace GaldeRel.Tests
                 Click(email, "getcode_Click");
                 await UiThread.WaitFor(() => Output.Contains("[tip] success: 验证码已发送"));
                 SetText(email, "txtcode", StubServer.CodeSentTo("demo@example.com"));
+                // A failed request shows its message and leaves the dialog open.
+                using (new HtmlErrorServer())
+                {
+                    Click(email, "btnOK_Click");
+                    await UiThread.WaitFor(() => Output.Contains("[tip] error: 请求失败"));
+                }
                 // Read once the dialog's handler has ended, before the sign-in page's own refresh runs.
                 string? account_when_closed = null;
                 email.HandleDestroyed += (s, e) => account_when_closed = Field<UILabel>(info, "lblaccount").Text;
@@ -152,6 +160,29 @@ namespace GaldeRel.Tests
                 Click(info, "btnlogout_Click");
                 await UiThread.WaitFor(() => info.Controls.OfType<LoginPage>().Any());
                 Assert.False(Account.IsLoggedIn);
+            });
+        }
+
+        [Fact]
+        public void A_profile_without_the_password_flag_offers_to_set_a_password()
+        {
+            RunUi(async () =>
+            {
+                await SignInAsync();
+                var info = await OpenUserInfoAsync();
+                await UiThread.WaitFor(() => Field<UILinkLabel>(info, "linkpassword").Text == "修改密码");
+                var cache = Get<IAppConfigActor>();
+                var item = (await cache.GetCacheAsync<CacheItem<ProfileResponseModel>>("AccountActor", "Profile"))!;
+                item.Value!.Password_set = null;
+                await cache.SetCacheAsync("AccountActor", "Profile", item);
+                await Account.GetProfileAsync();
+
+                info.ReloadBaseInfo();
+                Assert.Equal("设置密码", Field<UILinkLabel>(info, "linkpassword").Text);
+                ClickLater(info, "linkpassword_Click");
+                var password = await OpenedAsync<PasswordSet>();
+                Assert.False(Field<UITextBox>(password, "txtoldpass").Visible);
+                password.Close();
             });
         }
 

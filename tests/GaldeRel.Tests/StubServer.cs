@@ -34,6 +34,46 @@ namespace GaldeRel.Tests
     }
 
     /// <summary>
+    /// While it lives, the API clients reach a server that answers every request with a 422 and
+    /// an HTML page, as a proxy in the way may.
+    /// </summary>
+    public sealed class HtmlErrorServer : IDisposable
+    {
+        private readonly System.Net.HttpListener listener = new System.Net.HttpListener();
+
+        public HtmlErrorServer()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            Port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            listener.Prefixes.Add($"http://127.0.0.1:{Port}/");
+            listener.Start();
+            Task.Run(async () =>
+            {
+                var page = Encoding.UTF8.GetBytes("<html><body><h1>422 Unprocessable Entity</h1></body></html>");
+                while (listener.IsListening)
+                {
+                    var context = await listener.GetContextAsync();
+                    context.Response.StatusCode = 422;
+                    context.Response.ContentType = "text/html";
+                    context.Response.OutputStream.Write(page, 0, page.Length);
+                    context.Response.Close();
+                }
+            });
+            Environment.SetEnvironmentVariable("GALDEREL_API_URL", $"http://127.0.0.1:{Port}");
+        }
+
+        public int Port { get; }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("GALDEREL_API_URL", StubServer.BaseUrl);
+            listener.Stop();
+        }
+    }
+
+    /// <summary>
     /// Each test starts from the seeded server and empty local config, with the actors as Program
     /// registers them.
     /// </summary>

@@ -45,6 +45,20 @@ namespace GaldeRel.Tests
                 Assert.Equal("HK$" + plan.Price * 3, Field<UILabel>(page, "lblprice").Text);
                 count.Value = 0;
                 Assert.Equal(1, count.Value);
+
+                // The last plan stays chosen in another currency.
+                Call(page, "Select_Click", tiles[3], EventArgs.Empty);
+                ChooseCurrency(page, Currency.USD);
+                await UiThread.WaitFor(() => Field<UILabel>(page, "lblprice").Text.StartsWith("US$"));
+                Assert.Equal(3, Field<int>(page, "currentindex"));
+
+                // A failed plan request shows its message and keeps the plans shown.
+                using (new HtmlErrorServer())
+                {
+                    ChooseCurrency(page, Currency.CNY);
+                    await UiThread.WaitFor(() => Output.Contains("[tip] error: 请求失败"));
+                }
+                Assert.StartsWith("US$", Field<UILabel>(page, "lblprice").Text);
             });
         }
 

@@ -112,7 +112,7 @@ namespace GaldeRelWin
             int pageindex = 1000;
             var rootnode = Aside.CreateNode("首页", 61451, 24, pageindex);
             rootnode.ForeColor = Color.White;
-            rootnode.BackColor = Color.White;
+            rootnode.BackColor = Aside.BackColor;
             var rootnode_1_page_1 = AddPage(new Pages.Index(_account, _connectionActor, _commonActor, _networkActor, _appactor, _configActor, _apiActor, api_node_actor, server_actor, app_config_actor), ++pageindex);
             Aside.CreateChildNode(rootnode, rootnode_1_page_1);
 
@@ -182,7 +182,7 @@ namespace GaldeRelWin
                 // this window.
                 if (!_account.IsLoggedIn)
                 {
-                    ShowSuccessTip("登录刷新失败，请重新登录！");
+                    ShowErrorTip("登录刷新失败，请重新登录！");
                     var form = new Pages.Login.LoginForm(_account, _configActor, _appactor)
                     {
                         Owner = this
@@ -402,7 +402,7 @@ namespace GaldeRelWin
         ///  The main entry point for the application.
         /// </summary>
         /// <param name="args"></param>
-        [MTAThread]
+        [STAThread]
         static void Main(string[] args)
         {
             // single instance

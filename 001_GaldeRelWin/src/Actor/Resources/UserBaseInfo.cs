@@ -61,17 +61,20 @@ namespace Actor.Resources
             if (!_accountActor.IsLoggedIn)
             {
                 // A new LoginPage is built on each signed-out load. Controls.Clear removes
-                // whatever was shown before, including the info panel.
+                // whatever was shown before, including the info panel; an earlier LoginPage is
+                // disposed, which also ends its QR-code polling.
                 LoginPage loginpage = new LoginPage(_accountActor, _configActor, app_actor);
                 loginpage.AfterLogin = afterlogin;
                 loginpage.Dock = DockStyle.Fill;
+                foreach (var old_page in Controls.OfType<LoginPage>().ToList()) old_page.Dispose();
                 Controls.Clear();
                 Controls.Add(loginpage);
             }
             else
             {
                 // Clearing first removes any LoginPage left over from a signed-out load before the
-                // info panel goes back.
+                // info panel goes back; that LoginPage is disposed.
+                foreach (var old_page in Controls.OfType<LoginPage>().ToList()) old_page.Dispose();
                 Controls.Clear();
                 Controls.Add(pannelinfo);
                 //获取用户账号信息
@@ -109,8 +112,8 @@ namespace Actor.Resources
                     }
 
                     // Shows the change-password text when Password_set is true and the
-                    // set-password text when it is false.
-                    linkpassword.Text = profile.Password_set.Value ? "修改密码" : "设置密码";
+                    // set-password text when it is false or not given.
+                    linkpassword.Text = profile.Password_set == true ? "修改密码" : "设置密码";
 
                 }
             }
@@ -149,9 +152,9 @@ namespace Actor.Resources
 
         private void linkpassword_Click(object sender, EventArgs e)
         {
-            // Passes true when there is no profile or its Password_set is false; otherwise it
-            // passes false.
-            new PasswordSet(_accountActor, _configActor, profile != null && profile.Password_set.Value ? false : true).ShowDialog();
+            // Passes true when there is no profile or its Password_set is false or not given;
+            // otherwise it passes false. The dialog is disposed once it closes.
+            using (var password_set = new PasswordSet(_accountActor, _configActor, profile != null && profile.Password_set == true ? false : true)) password_set.ShowDialog();
         }
     }
 }

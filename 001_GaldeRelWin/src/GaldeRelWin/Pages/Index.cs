@@ -141,13 +141,14 @@ namespace GaldeRelWin.Pages
                 lbllocation.Text = "当前位置 " + loc.Content.Country + " " + loc.Content.Ip;
             }
             Result<ServerGroupListResponseModel> sg = await _commonActor.GetServerGroupListAsync(false);
-            ServerGroups = sg.Content.Server_groups.ToList();
+            // A failed request keeps the groups already held.
+            ServerGroups = sg.Content?.Server_groups?.ToList() ?? ServerGroups;
             // Shows the stats panel only when the user is logged in and the actor already reports
             // Connected.
             reload();
             List<AnnouncementModel> ls = new List<AnnouncementModel>();
             var result_announcements = await _commonActor.GetAnnouncementRecentListAsync(false);
-            ls = result_announcements.Content.Announcements.ToList();
+            ls = result_announcements.Content?.Announcements?.ToList() ?? ls;
             List<string> ss = ls.Select(a =>
             {
                 return a.Title;
@@ -561,13 +562,14 @@ namespace GaldeRelWin.Pages
         }
 
         /// <summary>
-        /// Leaving the page while a tunnel is up closes the tunnel.
+        /// Leaving the page while a tunnel is up closes the tunnel, and the page shows the
+        /// disconnect as the connect button does.
         /// </summary>
         private async void Index_Deactivate(object sender, EventArgs e)
         {
             if(_connectionActor.ConnectionState == GaldeRel.Actor.ConnectionState.Connected)
             {
-                await _connectionActor.DisconnectAsync();
+                await _connectionActor.DisconnectAsync(disconnect);
             }
         }
 

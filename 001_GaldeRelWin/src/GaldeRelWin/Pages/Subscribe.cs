@@ -114,7 +114,9 @@ namespace GaldeRelWin.Pages
             paytypegroup.SelectedIndex = 0;
             paytypegroup.Padding = new Padding(0, 0, 0, 0);
 
-            var paytyges = (await _commonActor.GetCurrencyListAsync()).Content.Currencies.ToList();
+            var paytyges = (await _commonActor.GetCurrencyListAsync()).Content?.Currencies?.ToList();
+            // A failed request leaves the placeholders, and with no ids no plans are asked for.
+            if (paytyges == null) return;
             paytypegroup.Items.Clear();
             paytypegroup.Items.AddRange(paytyges.Select(a => a.Name).ToArray());
             // Ids are stored in the same order as the names added above, which keeps the index
@@ -133,17 +135,26 @@ namespace GaldeRelWin.Pages
             var selectindex = paytypegroup.SelectedIndex;
             var cuid = paytyapes[selectindex];
             var result = await _commonActor.GetSubscriptionSubscriptionListAsync(cuid, VpnTier.Standard);
+            // An answer for a currency that is no longer selected is dropped; a failed request
+            // keeps the plans shown.
+            if (selectindex != paytypegroup.SelectedIndex) return;
+            if (!result.IsSucceeded || result.Content?.Subscriptions == null)
+            {
+                ShowErrorTip(result.Message);
+                return;
+            }
             list = result.Content.Subscriptions.ToList();
-            // The previous position is kept only while it is below Count - 1; otherwise the first
-            // plan is chosen. For example, with 4 plans, index 2 is kept and index 3 becomes 0.
-            currentModel = currentindex < list.Count - 1 ? list[currentindex] : list[0];
+            // The previous position is kept while it is within the list; otherwise the first plan
+            // is chosen, or none when the list is empty. For example, with 4 plans, index 3 is
+            // kept and index 4 becomes 0.
+            currentModel = list.ElementAtOrDefault(currentindex) ?? list.FirstOrDefault();
             // Brings currentindex in line with the plan actually chosen, so the tile highlight and
             // the price agree.
             currentindex = list.IndexOf(currentModel);
             InitFlypanel();
             if (_accountActor.IsLoggedIn)
             {
-                Initpaytype();
+                await Initpaytype();
             }
             else
             {
@@ -159,15 +170,20 @@ namespace GaldeRelWin.Pages
         /// Fetches the payment methods for the selected currency and builds one panel per method,
         /// each with an icon, a name and a radio. The first method is preselected.
         /// </summary>
-        private async void Initpaytype()
+        private async Task Initpaytype()
         {
             var selectindex = paytypegroup.SelectedIndex;
             var cuid = paytyapes[selectindex];
             var pres = await _commonActor.GetSubscriptionSubscriptionPaymentListAsync(cuid);
-            // With no content, the earlier radios, paylist and currentpaymodel are left as they
-            // were.
+            // An answer for a currency that is no longer selected is dropped.
+            if (selectindex != paytypegroup.SelectedIndex) return;
+            // With no content, the earlier methods are removed and payment is blocked, so no
+            // method of another currency stays chosen.
             if(pres.Content == null)
             {
+                currentpaymodel = null;
+                btnpay.Enabled = false;
+                panelpaytypes.Controls.Clear();
                 return;
             }
             paylist = pres.Content.Payments.ToList();
@@ -381,13 +397,16 @@ namespace GaldeRelWin.Pages
         {
             var sub = (SubscriptionModel)((UIPanel)sender).Tag;
             Graphics g = e.Graphics;
+            // Laid out over the whole tile, whatever part of it is being repainted.
+            var bounds = ((UIPanel)sender).ClientRectangle;
 
-            StringFormat format = new StringFormat();
+            using StringFormat format = new StringFormat();
+            using SolidBrush text_brush = new SolidBrush(Color.White);
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
-            g.FillRectangle(currentModel == sub ? Color.FromArgb(41, 51, 86) : Color.FromArgb(107, 134, 194), new Rectangle(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width, e.ClipRectangle.Height / 2));
-            g.DrawString(sub.Name, this.Font, new SolidBrush(Color.White), new Rectangle(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width, e.ClipRectangle.Height / 2), format);
-            g.FillRectangle(currentModel == sub ? Color.FromArgb(0, 205, 205) : Color.FromArgb(122, 197, 205), new Rectangle(e.ClipRectangle.X + 1, e.ClipRectangle.Y + e.ClipRectangle.Height / 2, e.ClipRectangle.Width - 2, e.ClipRectangle.Height / 2 - 1));
+            g.FillRectangle(currentModel == sub ? Color.FromArgb(41, 51, 86) : Color.FromArgb(107, 134, 194), new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height / 2));
+            g.DrawString(sub.Name, this.Font, text_brush, new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height / 2), format);
+            g.FillRectangle(currentModel == sub ? Color.FromArgb(0, 205, 205) : Color.FromArgb(122, 197, 205), new Rectangle(bounds.X + 1, bounds.Y + bounds.Height / 2, bounds.Width - 2, bounds.Height / 2 - 1));
             var position = "";
             var selectindex = paytypegroup.SelectedIndex;
             var cuid = paytyapes[selectindex];
@@ -423,9 +442,9 @@ namespace GaldeRelWin.Pages
                     timestr = "年";
                     break;
             }
-            g.DrawString($"{position}{sub.Price}/{timestr}", this.Font, new SolidBrush(Color.White), new Rectangle(e.ClipRectangle.X, e.ClipRectangle.Y + e.ClipRectangle.Height / 2, e.ClipRectangle.Width, e.ClipRectangle.Height / 2), format);
+            g.DrawString($"{position}{sub.Price}/{timestr}", this.Font, text_brush, new Rectangle(bounds.X, bounds.Y + bounds.Height / 2, bounds.Width, bounds.Height / 2), format);
             if (currentModel == sub)
-                g.DrawRectangle(Color.FromArgb(107, 134, 194), new Rectangle(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width, e.ClipRectangle.Height), false, 3f);
+                g.DrawRectangle(Color.FromArgb(107, 134, 194), new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height), false, 3f);
         }
 
 
@@ -462,7 +481,7 @@ namespace GaldeRelWin.Pages
                     position = "HK$";
                     break;
             }
-            lblprice.Text = position + (currentModel.Price * txtcount.Value).ToString();
+            lblprice.Text = position + (currentModel?.Price * txtcount.Value).ToString();
         }
 
         /// <summary>
@@ -493,9 +512,8 @@ namespace GaldeRelWin.Pages
                 using LoginForm form = new LoginForm(_accountActor, _configActor, app_actor);
                 form.Owner = this;
                 if (form.ShowDialog() != DialogResult.OK) return;
-                // Initpaytype is async void and not awaited, so the payment list may still be
-                // loading when the check below runs.
-                Initpaytype();
+                // The payment list is loaded before the check below reads the chosen method.
+                await Initpaytype();
             }
             if(currentModel == null|| currentpaymodel == null) 
             { return; }
@@ -519,9 +537,11 @@ namespace GaldeRelWin.Pages
                 case PaymentReceiptType.WAP_URL:
                 case PaymentReceiptType.WECHAT_OFFLINE:
                 case PaymentReceiptType.SUBSCRIPTION_PLANS_USDT:
-                    SubscribePayment payment = new SubscribePayment(data.Type.Value, data.Content, currentpaymodel.Channel, _accountActor, app_actor);
-                    payment.Tag = this;
-                    payment.ShowDialog();
+                    using (SubscribePayment payment = new SubscribePayment(data.Type.Value, data.Content, currentpaymodel.Channel, _accountActor, app_actor))
+                    {
+                        payment.Tag = this;
+                        payment.ShowDialog();
+                    }
                     break;
 
                 default:

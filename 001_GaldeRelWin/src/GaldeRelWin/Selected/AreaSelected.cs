@@ -82,7 +82,7 @@ namespace GaldeRelWin.Selected
             var list = await this._commonActor.GetServerGroupListAsync(true);
             if(!list.IsSucceeded)
             {
-                this.ShowSuccessTip(list.Message, 1000,true);
+                this.ShowErrorTip(list.Message, 1000,true);
                 return;
             }
             if(_index.CurrentServerGroup==null)
@@ -121,6 +121,8 @@ namespace GaldeRelWin.Selected
             t.Interval = 60000;
             t.Tick += T_Tick;
             t.Start();
+            // The pinging ends with the form.
+            FormClosed += (s, args) => t.Dispose();
         }
         private void T_Tick(object sender,EventArgs e)
         {

@@ -26,6 +26,8 @@ namespace GaldeRelWin.Pages.Login
             _accountActor = accountActor;
             _configActor = configActor;
             this.Controls.Add(this.panellogin);
+            // The countdown ends with the dialog.
+            FormClosed += (sender, e) => t.Dispose();
         }
         private async void LoginInfo_Load(object sender, EventArgs e)
         {
@@ -47,8 +49,9 @@ namespace GaldeRelWin.Pages.Login
 
             try
             {
-                // Disabled while the request runs; the finally block re-enables it whether the
-                // call succeeds, returns an error code or throws ApiException.
+                // Disabled while the request runs; the finally block re-enables it when the call
+                // returns an error code or throws ApiException, and leaves it to the countdown
+                // after a sent code.
                 getcode.Enabled = false;
                 string mobile = txtmobile.Text.Trim();
                var result= await _accountActor.EmailLoginSendCodeAsync(mobile);
@@ -75,7 +78,7 @@ namespace GaldeRelWin.Pages.Login
             }
             finally
             {
-                getcode.Enabled = true;
+                getcode.Enabled = !t.Enabled;
             }
         }
         Timer t = new System.Windows.Forms.Timer();
@@ -137,9 +140,9 @@ namespace GaldeRelWin.Pages.Login
 
                 // The main window is refreshed before this modal dialog opens, and this form
                 // closes only after that dialog returns.
-                if (!_accountActor.Profile.Password_set.Value)
+                if (_accountActor.Profile?.Password_set == false)
                 {
-                    new Login.PasswordSet(_accountActor, _configActor, true).ShowDialog();
+                    using (var password_set = new Login.PasswordSet(_accountActor, _configActor, true)) password_set.ShowDialog();
                 }
                 this.Close();
             }

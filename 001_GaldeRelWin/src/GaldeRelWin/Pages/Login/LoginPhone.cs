@@ -40,6 +40,8 @@ namespace GaldeRelWin.Pages.Login
             _configActor = configActor;
 
             Controls.Add(panellogin);
+            // The countdown ends with the dialog.
+            FormClosed += (sender, e) => t.Dispose();
             // The handlers and the filter read cells by the "代码" name, so these names must stay in
             // step with the DataTable columns built in LoginInfo_Load.
             gdcode.DataGridView.AddColumn("代码", "代码", 100, DataGridViewContentAlignment.MiddleCenter, true);
@@ -110,6 +112,8 @@ namespace GaldeRelWin.Pages.Login
 
         private void DataGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            // A double-click on the column header has no row.
+            if (e.RowIndex < 0) return;
             var row = gdcode.DataGridView.Rows[e.RowIndex];
             gdcode.Text = row.Cells["代码"].Value.ToString();
         }
@@ -162,9 +166,9 @@ namespace GaldeRelWin.Pages.Login
             }
             finally
             {
-                // Runs on every path; after a success, the first tick a second later disables the
-                // button again for the countdown.
-                getcode.Enabled = true;
+                // Runs on every path; after a success the countdown has started and keeps the
+                // button disabled.
+                getcode.Enabled = !t.Enabled;
             }
         }
 
@@ -230,10 +234,10 @@ namespace GaldeRelWin.Pages.Login
                 RefreshLogin();
 
                 //提示设置密码
-                if (!_accountActor.Profile.Password_set.Value)
+                if (_accountActor.Profile?.Password_set == false)
                 {
                     // Shown modally, so Close waits until the password dialog is dismissed.
-                    new PasswordSet(_accountActor, _configActor, true).ShowDialog();
+                    using (var password_set = new PasswordSet(_accountActor, _configActor, true)) password_set.ShowDialog();
                 }
 
                 Close();

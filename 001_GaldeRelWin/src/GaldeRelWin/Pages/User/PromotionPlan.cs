@@ -45,8 +45,8 @@ public partial class PromotionPlan : UIPage
 
     List<RewardModel> rewardModels = new List<RewardModel>();
     /// <summary>
-    /// Whole-number balance that initflypanel compares against each reward price; it stays 0 while
-    /// signed out.
+    /// Whole-number balance that initflypanel compares against each reward price, rounded down so
+    /// that it never exceeds the credit; it stays 0 while signed out.
     /// </summary>
     double points;
     private async void PromotionPlan_Load(object sender, EventArgs e)
@@ -55,9 +55,10 @@ public partial class PromotionPlan : UIPage
         {
             panelplan.Visible = true;
             var infos = await _commonActor.GetAffiliateInformationAsync(true);
-            points = infos.Content.Platform_credit.Value;
-            // Rounds up, so a credit of 12.3 shows as 13 and enables a reward priced 13.
-            points = Math.Ceiling(points);
+            // A failed request keeps the balance held.
+            points = infos.Content?.Platform_credit ?? points;
+            // Rounds down, so a credit of 12.3 shows as 12 and does not enable a reward priced 13.
+            points = Math.Floor(points);
             groupreward.Text = $"积分商店 当前积分: {points}";
             linkplan.Text = $"https://promo.example/login?referer={_account.Profile.Id}";
         } else
@@ -68,7 +69,7 @@ public partial class PromotionPlan : UIPage
         // The reward list loads even when signed out; with points at 0, only rewards priced 0 or
         // less get an enabled button.
         var ret = await _commonActor.GetAffiliateRewardListAsync(true);
-        rewardModels = ret.Content.Rewards.ToList();
+        rewardModels = ret.Content?.Rewards?.ToList() ?? rewardModels;
         initflypanel();
 
 
@@ -179,12 +180,12 @@ public partial class PromotionPlan : UIPage
             // affiliate information is read again.
             await _account.GetProfileAsync(true);
             var infos = await _commonActor.GetAffiliateInformationAsync(true);
-            points = infos.Content.Platform_credit.Value;
-            points = Math.Ceiling(points);
+            points = infos.Content?.Platform_credit ?? points;
+            points = Math.Floor(points);
             groupreward.Text = $"积分商店 当前积分: {points}";
 
             var ret2 = await _commonActor.GetAffiliateRewardListAsync(true);
-            rewardModels = ret2.Content.Rewards.ToList();
+            rewardModels = ret2.Content?.Rewards?.ToList() ?? rewardModels;
             // Rebuilding after the balance update makes each button reflect the new balance, and
             // buttons for rewards that are no longer affordable become disabled.
             initflypanel();
@@ -199,19 +200,22 @@ public partial class PromotionPlan : UIPage
     private void PictureBox1_Paint(object? sender, PaintEventArgs e)
     {
         var rewardModel = (RewardModel)(sender as PictureBox).Tag;
-        // Draws the voucher image over the clip rectangle, then three centred lines at offsets 0,
-        // 20 and 40. Each line is 30 tall and 20 narrower than the area.
-        ImageEx.DrawTransparentImage(e.Graphics, 255, GaldeRelWin.Properties.Resources.Coupon01, e.ClipRectangle);
-        Font font = new Font("Microsoft YaHei", 8, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-        StringFormat format = new StringFormat();
+        // Draws the voucher image over the whole picture, whatever part of it is being repainted,
+        // then three centred lines at offsets 0, 20 and 40. Each line is 30 tall and 20 narrower
+        // than the picture.
+        var bounds = (sender as PictureBox).ClientRectangle;
+        ImageEx.DrawTransparentImage(e.Graphics, 255, GaldeRelWin.Properties.Resources.Coupon01, bounds);
+        using Font font = new Font("Microsoft YaHei", 8, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+        using StringFormat format = new StringFormat();
+        using SolidBrush text_brush = new SolidBrush(Color.White);
 
         format.Alignment = StringAlignment.Center;
-        Rectangle rectangle1 = new Rectangle(new Point(e.ClipRectangle.X, e.ClipRectangle.Y), new Size(e.ClipRectangle.Width - 20, 30));
-        Rectangle rectangle2 = new Rectangle(new Point(e.ClipRectangle.X, e.ClipRectangle.Y + 20), new Size(e.ClipRectangle.Width - 20, 30));
-        Rectangle rectangle3 = new Rectangle(new Point(e.ClipRectangle.X, e.ClipRectangle.Y + 40), new Size(e.ClipRectangle.Width - 20, 30));
-        e.Graphics.DrawString("CALLAVIK VPN", font, new SolidBrush(Color.White), rectangle1, format);
-        e.Graphics.DrawString(getperidname(rewardModel), font, new SolidBrush(Color.White), rectangle2, format);
-        e.Graphics.DrawString("VIP加时券", font, new SolidBrush(Color.White), rectangle3, format);
+        Rectangle rectangle1 = new Rectangle(new Point(bounds.X, bounds.Y), new Size(bounds.Width - 20, 30));
+        Rectangle rectangle2 = new Rectangle(new Point(bounds.X, bounds.Y + 20), new Size(bounds.Width - 20, 30));
+        Rectangle rectangle3 = new Rectangle(new Point(bounds.X, bounds.Y + 40), new Size(bounds.Width - 20, 30));
+        e.Graphics.DrawString("CALLAVIK VPN", font, text_brush, rectangle1, format);
+        e.Graphics.DrawString(getperidname(rewardModel), font, text_brush, rectangle2, format);
+        e.Graphics.DrawString("VIP加时券", font, text_brush, rectangle3, format);
 
     }
 
@@ -232,8 +236,8 @@ public partial class PromotionPlan : UIPage
         if (ret.Code == ResultCode.Succeeded)
         {
             var infos = await _commonActor.GetAffiliateInformationAsync(true);
-            this.points = infos.Content.Platform_credit.Value;
-            points = Math.Ceiling(points);
+            this.points = infos.Content?.Platform_credit ?? points;
+            points = Math.Floor(points);
             initflypanel();
             return true;
         }
