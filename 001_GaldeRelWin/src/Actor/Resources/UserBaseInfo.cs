@@ -57,24 +57,24 @@ namespace Actor.Resources
         }
         private async void UserBaseInfo_Load(object sender, EventArgs e)
         {
+            // A LoginPage from an earlier signed-out load is disposed, which also ends its QR-code
+            // polling.
+            foreach (var old_page in Controls.OfType<LoginPage>().ToList()) old_page.Dispose();
             //判断是否已登录
             if (!_accountActor.IsLoggedIn)
             {
                 // A new LoginPage is built on each signed-out load. Controls.Clear removes
-                // whatever was shown before, including the info panel; an earlier LoginPage is
-                // disposed, which also ends its QR-code polling.
+                // whatever was shown before, including the info panel.
                 LoginPage loginpage = new LoginPage(_accountActor, _configActor, app_actor);
                 loginpage.AfterLogin = afterlogin;
                 loginpage.Dock = DockStyle.Fill;
-                foreach (var old_page in Controls.OfType<LoginPage>().ToList()) old_page.Dispose();
                 Controls.Clear();
                 Controls.Add(loginpage);
             }
             else
             {
                 // Clearing first removes any LoginPage left over from a signed-out load before the
-                // info panel goes back; that LoginPage is disposed.
-                foreach (var old_page in Controls.OfType<LoginPage>().ToList()) old_page.Dispose();
+                // info panel goes back.
                 Controls.Clear();
                 Controls.Add(pannelinfo);
                 //获取用户账号信息
