@@ -684,7 +684,7 @@ namespace GaldeRel.Actor
             try
             {
                 // 调用接口
-                var result = await this.api_actor.AuthenticationQrCodeClient().GetUuidAsync();
+                var result = await this.api_actor.GetAuthenticationQrCodeClient().GetUuidAsync();
                 // A missing body is treated as failure, so a Success result always has non-null
                 // Content.
                 if (result.StatusCode != 200 || result.Result == null)
@@ -728,7 +728,7 @@ namespace GaldeRel.Actor
             try
             {
                 // 调用接口
-                var result = await this.api_actor.AuthenticationQrCodeClient().GetUuidStatusAsync(new UuidRequestModel()
+                var result = await this.api_actor.GetAuthenticationQrCodeClient().GetUuidStatusAsync(new UuidRequestModel()
                 {
                     Uuid = uuid,
                 });

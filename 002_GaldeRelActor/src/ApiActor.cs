@@ -22,7 +22,7 @@ namespace GaldeRel.Actor {
         /// <summary>
         /// Logger, used only to record a failed resend after a token refresh.
         /// </summary>
-        protected readonly ILogger<ApiActor> api_actor;
+        protected readonly ILogger<ApiActor> logger;
 
         /// <summary>
         /// Source of the Language setting and the secure store holding access_token and
@@ -57,8 +57,8 @@ namespace GaldeRel.Actor {
         /// <summary>
         /// Constructor
         /// </summary>
-        public ApiActor(ILogger<ApiActor> api_actor, IConfigActor config_actor) {
-            this.api_actor = api_actor;
+        public ApiActor(ILogger<ApiActor> logger, IConfigActor config_actor) {
+            this.logger = logger;
             this.config_actor = config_actor;
             // Each client gets the same HttpClient and the same two handlers, so header rules and
             // token refresh behave identically across all API areas.
@@ -118,7 +118,7 @@ namespace GaldeRel.Actor {
         /// <summary>
         /// Get authentication qrcode client.
         /// </summary>
-        public AuthenticationQrCodeClient AuthenticationQrCodeClient() {
+        public AuthenticationQrCodeClient GetAuthenticationQrCodeClient() {
             return authentication_qrcode_client;
         }
 
@@ -246,7 +246,7 @@ namespace GaldeRel.Actor {
                     } catch(Exception e) {
                         // On a send or copy error the failure is logged, and the response keeps
                         // whatever was copied into it before the error.
-                        api_actor.LogError("Resend Request Error: " + e.Message);
+                        logger.LogError("Resend Request Error: " + e.Message);
                     }
                 }
             }

@@ -104,11 +104,11 @@ namespace GaldeRel.Actor
             }
             else if (response.StatusCode == (HttpStatusCode)422 && response.Content != null)
             {
-                ErrorModel? ex = ErrorModel.Parse(response.Content);
-                if (ex != null)
+                ErrorModel? error = ErrorModel.Parse(response.Content);
+                if (error != null)
                 {
                     return new Result<IApiNodeActor.ConnectResponseModel>(
-                        ResultCode.InvalidParameter, $"连接请求失败: {ex.Code} {ex.Message}.");
+                        ResultCode.InvalidParameter, $"连接请求失败: {error.Code} {error.Message}.");
                 }
 
                 return new Result<IApiNodeActor.ConnectResponseModel>(ResultCode.InvalidParameter,

@@ -60,7 +60,7 @@ namespace GaldeRel.Actor
         CommonClient GetCommonClient();
         AnnouncementClient GetAnnouncementClient();
         AuthenticationClient GetAuthenticationClient();
-        AuthenticationQrCodeClient AuthenticationQrCodeClient();
+        AuthenticationQrCodeClient GetAuthenticationQrCodeClient();
         UserClient GetUserClient();
         SubscriptionClient GetSubscriptionClient();
         AffiliateClient GetAffiliateClient();
