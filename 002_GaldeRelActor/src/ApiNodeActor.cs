@@ -50,7 +50,7 @@ namespace GaldeRel.Actor
             RestResponse<IApiNodeActor.CommonEchoModel> response = await this.client.ExecuteAsync<IApiNodeActor.CommonEchoModel>(request);
             if (response.IsSuccessful)
             {
-                return new Result<IApiNodeActor.CommonEchoModel>(ResultCode.Succeed)
+                return new Result<IApiNodeActor.CommonEchoModel>(ResultCode.Success)
                 {
                     Content = response.Data
                 };
@@ -87,7 +87,7 @@ namespace GaldeRel.Actor
             RestResponse<IApiNodeActor.ConnectResponseModel> response = await this.client.ExecuteAsync<IApiNodeActor.ConnectResponseModel>(request);
             if (response.IsSuccessful)
             {
-                return new Result<IApiNodeActor.ConnectResponseModel>(ResultCode.Succeed)
+                return new Result<IApiNodeActor.ConnectResponseModel>(ResultCode.Success)
                 {
                     Content = response.Data
                 };

@@ -1,14 +1,11 @@
 /*
  * The outcome of an actor call: a code, an optional message and, for Result<T>, the content.
- * Success, Succeed and Succeeded are one outcome under three names.
  */
 namespace GaldeRel
 {
     public enum ResultCode
     {
         Success = 0,
-        Succeed = Success,
-        Succeeded = Success,
         Failed = 1,
         Exception = 2,
         IOError = 3,

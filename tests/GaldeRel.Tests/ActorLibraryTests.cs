@@ -62,8 +62,8 @@ namespace GaldeRel.Tests
 
             // Free tier: scanned 2 (null score), then 1 (40) replaces it.
             Assert.Equal(1, actor.GetFastestServerGroup(groups, VpnTier.Free)!.Id);
-            // Vip reaches the Basic group with 35, but not the Premium one.
-            Assert.Equal(3, actor.GetFastestServerGroup(groups, VpnTier.Vip)!.Id);
+            // Basic reaches the Basic group with 35, but not the Premium one.
+            Assert.Equal(3, actor.GetFastestServerGroup(groups, VpnTier.Basic)!.Id);
             Assert.Null(actor.GetFastestServerGroup(groups.Skip(2).Take(0), VpnTier.Ultimate));
 
             Assert.Equal(2, actor.GetFastestServer(new[] { S(1, 50), S(2, 20), S(3, 20) })!.Id);

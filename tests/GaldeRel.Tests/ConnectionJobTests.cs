@@ -12,7 +12,7 @@ namespace GaldeRel.Tests
             {
                 await SignInAsync();
                 var app_config = await Get<IAppActor>().GetAppConfigAsync();
-                app_config.ConnectionMode = ConnectionMode.Smart;
+                app_config.ConnectionMode = ConnectionMode.RuleAndDoNotHijackCN;
                 await Get<IAppActor>().SetAppConfigAsync(app_config);
                 var server = (await Get<ICommonActor>().GetServerGroupListAsync()).Content!.Server_groups!.First(i => i.Servers!.Any()).Servers!.First();
                 var connection = Get<IConnectionActor>();

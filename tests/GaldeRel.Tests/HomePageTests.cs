@@ -163,7 +163,7 @@ namespace GaldeRel.Tests
                 Call(modes, "mode_Click", smart, EventArgs.Empty);
 
                 await UiThread.WaitFor(() => Field<UISymbolButton>(index, "btnmodelchoose").Text == "智能模式");
-                Assert.Equal(ConnectionMode.Smart, (await Get<IAppConfigActor>().GetAsync<AppConfig>("app_config"))!.ConnectionMode);
+                Assert.Equal(ConnectionMode.RuleAndDoNotHijackCN, (await Get<IAppConfigActor>().GetAsync<AppConfig>("app_config"))!.ConnectionMode);
                 Click(index, "gifconnect_Click");
                 await UiThread.WaitFor(() => Connection.ConnectionState == ConnectionState.Connected);
                 Assert.Contains("default outbound direct-out", Output);

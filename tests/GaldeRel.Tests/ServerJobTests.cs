@@ -148,7 +148,7 @@ namespace GaldeRel.Tests
 
             Assert.Equal(500 - reward.Price, result.Content!.Platform_credit);
             await Account.GetProfileAsync(true);
-            Assert.Equal(VpnTier.Vip, Account.Profile!.Vpn!.Plan);
+            Assert.Equal(VpnTier.Basic, Account.Profile!.Vpn!.Plan);
             Assert.NotNull(Account.Profile.Vpn.Plan_expire_in);
         }
 
@@ -156,7 +156,7 @@ namespace GaldeRel.Tests
         public async Task Subscribe_answers_with_a_receipt_for_an_unpaid_order()
         {
             await SignInAsync();
-            var plan = (await Get<ICommonActor>().GetSubscriptionSubscriptionListAsync((long)Currency.CNY, VpnTier.Standard)).Content!.Subscriptions!.First();
+            var plan = (await Get<ICommonActor>().GetSubscriptionSubscriptionListAsync((long)Currency.CNY, VpnTier.Basic)).Content!.Subscriptions!.First();
             var payment = (await Get<ICommonActor>().GetSubscriptionSubscriptionPaymentListAsync((long)Currency.CNY)).Content!.Payments!.First();
 
             var result = await Account.SubscriptionSubscribeAsync(plan.Id!.Value, 2, payment.Method, payment.Channel);

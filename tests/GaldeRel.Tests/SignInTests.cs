@@ -60,7 +60,7 @@ namespace GaldeRel.Tests
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.True(Account.IsLoggedIn);
                 Assert.Equal("vip", await Get<IConfigActor>().GetAsync("user_username"));
-                Assert.Equal(VpnTier.Vip, Account.Profile!.Vpn!.Plan);
+                Assert.Equal(VpnTier.Basic, Account.Profile!.Vpn!.Plan);
             });
         }
 

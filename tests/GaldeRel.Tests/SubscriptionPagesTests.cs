@@ -151,7 +151,7 @@ namespace GaldeRel.Tests
 
                 Call(page, "Btnchange_Click", RedeemButtons(page)[0], EventArgs.Empty);
                 await UiThread.WaitFor(() => Field<UIGroupBox>(page, "groupreward").Text == "积分商店 当前积分: 400");
-                Assert.Equal(VpnTier.Vip, Get<IAccountActor>().Profile!.Vpn!.Plan);
+                Assert.Equal(VpnTier.Basic, Get<IAccountActor>().Profile!.Vpn!.Plan);
             });
         }
 

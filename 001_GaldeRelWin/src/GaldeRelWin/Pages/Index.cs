@@ -545,7 +545,7 @@ namespace GaldeRelWin.Pages
         internal Dictionary<ConnectionMode, string> modelnames = new Dictionary<ConnectionMode, string>()
         {
             {ConnectionMode.Global, "全局模式" },
-            {ConnectionMode.Smart, "智能模式" },
+            {ConnectionMode.RuleAndDoNotHijackCN, "智能模式" },
             {ConnectionMode.Application, "应用模式" },
         };
 

@@ -126,7 +126,7 @@ namespace GaldeRelWin.Pages
         }
 
         /// <summary>
-        /// Reloads the plans for the selected currency in the Standard tier, picks a plan to select
+        /// Reloads the plans for the selected currency in the Basic tier, picks a plan to select
         /// and rebuilds the tiles. It then either builds the payment methods or clears them,
         /// depending on sign-in.
         /// </summary>
@@ -134,7 +134,7 @@ namespace GaldeRelWin.Pages
         {
             var selectindex = paytypegroup.SelectedIndex;
             var cuid = paytyapes[selectindex];
-            var result = await _commonActor.GetSubscriptionSubscriptionListAsync(cuid, VpnTier.Standard);
+            var result = await _commonActor.GetSubscriptionSubscriptionListAsync(cuid, VpnTier.Basic);
             // An answer for a currency that is no longer selected is dropped; a failed request
             // keeps the plans shown.
             if (selectindex != paytypegroup.SelectedIndex) return;
@@ -424,12 +424,12 @@ namespace GaldeRelWin.Pages
                     break;
             }
             var timestr = "天";
-            // Chooses the period word. OneDay with a count of 7 shows as week; Month with 3 or 6
+            // Chooses the period word. Day with a count of 7 shows as week; Month with 3 or 6
             // shows as quarter or half year; otherwise the plain unit is used. For example, Month
             // with count 3 and price 30 in CNY is drawn as "￥30/季".
             switch (sub.Period)
             {
-                case VpnPeriod.OneDay:
+                case VpnPeriod.Day:
                     timestr = "天";
                     if (sub.Period_count == 7) { timestr = "周"; }
                     break;

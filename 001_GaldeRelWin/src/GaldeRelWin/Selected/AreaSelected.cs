@@ -209,7 +209,7 @@ namespace GaldeRelWin.Selected
             if (e.ColumnIndex == 4)
             {
                 // Free-tier groups get "选择". Other tiers get "选择" only when the user is logged in
-                // and the profile plan is Vip; otherwise they get "升级".
+                // and the profile plan is Basic; otherwise they get "升级".
                 var group = grouplist[e.RowIndex];
                 string s = "";
                 if (group.Tier.Value == VpnTier.Free)
@@ -220,7 +220,7 @@ namespace GaldeRelWin.Selected
                 {
                     if (_accountActor.IsLoggedIn)
                     {
-                        if (_accountActor.Profile !=null && _accountActor.Profile.Vpn.Plan.Value == VpnTier.Vip)
+                        if (_accountActor.Profile !=null && _accountActor.Profile.Vpn.Plan.Value == VpnTier.Basic)
                         {
                             s = "选择";
                         }

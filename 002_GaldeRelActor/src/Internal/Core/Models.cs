@@ -9,15 +9,13 @@ using System.Text.Json.Serialization;
 namespace GaldeRel.Actor.Internal.Core
 {
     /// <summary>
-    /// One enum for the plan tiers. Standard and Vip are other names of Basic, the paid member tier
-    /// that a subscription or a redeemed VIP coupon gives.
+    /// The plan tiers. Basic is the paid member tier that a subscription or a redeemed VIP coupon
+    /// gives.
     /// </summary>
     public enum VpnTier
     {
         Free = 0,
         Basic = 1,
-        Standard = Basic,
-        Vip = Basic,
         Premium = 2,
         Ultimate = 3,
     }
@@ -26,7 +24,6 @@ namespace GaldeRel.Actor.Internal.Core
     {
         Hour = 0,
         Day = 1,
-        OneDay = Day,
         Month = 2,
         Year = 3,
     }
@@ -42,13 +39,12 @@ namespace GaldeRel.Actor.Internal.Core
     }
 
     /// <summary>
-    /// Smart is the rule mode that sends mainland China traffic direct.
+    /// RuleAndDoNotHijackCN is the rule (smart) mode that sends mainland China traffic direct.
     /// </summary>
     public enum ConnectionMode
     {
         Global = 0,
         RuleAndDoNotHijackCN = 1,
-        Smart = RuleAndDoNotHijackCN,
         Application = 2,
     }
 

@@ -233,7 +233,7 @@ public partial class PromotionPlan : UIPage
             return false;
         }
         var ret = await _account.AffiliateRedeemAsync(rewardModel.Id.Value, 1);
-        if (ret.Code == ResultCode.Succeeded)
+        if (ret.Code == ResultCode.Success)
         {
             var infos = await _commonActor.GetAffiliateInformationAsync(true);
             this.points = infos.Content?.Platform_credit ?? points;
