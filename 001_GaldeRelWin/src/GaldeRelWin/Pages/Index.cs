@@ -214,30 +214,26 @@ namespace GaldeRelWin.Pages
                         return;
                     }
                 }
-                // The first variable always holds the value stored under
-                // "wireguard_keypair_public" and the second the value under
-                // "wireguard_keypair_private", both when read and when freshly generated, and they
-                // reach ConnectAsync in that order.
-                var privateKey = await _configActor.GetAsync("wireguard_keypair_public");
-                var publicKey = await _configActor.GetAsync("wireguard_keypair_private");
+                var publicKey = await _configActor.GetAsync("wireguard_keypair_public");
+                var privateKey = await _configActor.GetAsync("wireguard_keypair_private");
 
                 // If either value is null or empty, a new pair is generated and both entries are
                 // overwritten, so the two stored halves always come from the same pair.
-                if (string.IsNullOrEmpty(privateKey) || string.IsNullOrEmpty(publicKey))
+                if (string.IsNullOrEmpty(publicKey) || string.IsNullOrEmpty(privateKey))
                 {
                     (string, string) keypair = _connectionActor.GenerateKeypair();
                     await _configActor.SetAsync("wireguard_keypair_public", keypair.Item1);
                     await _configActor.SetAsync("wireguard_keypair_private", keypair.Item2);
-                    privateKey = keypair.Item1;
-                    publicKey = keypair.Item2;
+                    publicKey = keypair.Item1;
+                    privateKey = keypair.Item2;
                 }
                
-                var result13 = await _commonActor.GetClientConfigAsync(false);
+                var clientConfig = await _commonActor.GetClientConfigAsync(false);
                 string serverIP = string.Empty;
                 // Uses the first default port from the client config, or 51820 when the result,
                 // any part of the chain, or the list is null or empty; a per-server Port replaces
                 // it below.
-                int wireguardPort = result13?.Content?.Wire_guard?.Default_ports?.FirstOrDefault() ?? 51820; // 默认端口
+                int wireguardPort = clientConfig?.Content?.Wire_guard?.Default_ports?.FirstOrDefault() ?? 51820; // 默认端口
                 int apiPort = 30080;
                 // With no group chosen, the fastest group is searched among those allowed for the
                 // account's plan, and Free is used when there is no profile or plan.
@@ -335,8 +331,8 @@ namespace GaldeRelWin.Pages
                                                                  serverIP,
                                                                  wireguardPort,
                                                                  apiPort,
-                                                                 privateKey,
                                                                  publicKey,
+                                                                 privateKey,
                                                                  _accountActor.Profile?.Vpn?.Plan > VpnTier.Free,
                                                                  conenctsucess
                                                                 );
@@ -428,10 +424,9 @@ namespace GaldeRelWin.Pages
             // selected.
             if (CurrentConnectServer != null && ++Tnetwork_Tick_index % 5 == 0)
             {
-                var Server = CurrentConnectServer;
                 // The live ping goes to the server IP through the network actor, unlike the echo
                 // ping to the API port used in getipms.
-                Server.PingTimeMs = await _networkActor.PingAsync(CurrentConnectServer.Ip);
+                CurrentConnectServer.PingTimeMs = await _networkActor.PingAsync(CurrentConnectServer.Ip);
             }
             lbldelay.Text = CurrentConnectServer?.Name ?? "";
             // Either value shows "?" when unknown; load is rounded to a whole number, so 42.6
