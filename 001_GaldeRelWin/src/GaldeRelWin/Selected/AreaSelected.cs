@@ -135,15 +135,13 @@ namespace GaldeRelWin.Selected
         /// </summary>
         private async void getipms()
         {
-            var b1 = grouplist.OrderByDescending(i => i.Tier);
-            foreach (var server_group in b1.AsParallel())
+            foreach (var server_group in grouplist.OrderByDescending(i => i.Tier).AsParallel())
             {
-                one(server_group);
+                setms(server_group);
                 datagrid2.Refresh();
             }
 
-            var a = grouplist.OrderByDescending(i => i.Tier);
-            foreach (var server_group in a.AsParallel())
+            foreach (var server_group in grouplist.OrderByDescending(i => i.Tier).AsParallel())
             {
                 if (server_group.Servers != null )
                 {
@@ -157,7 +155,7 @@ namespace GaldeRelWin.Selected
                         }
                     }
                 }
-                one(server_group);
+                setms(server_group);
                 datagrid2.Refresh();
             }
         }
@@ -165,7 +163,7 @@ namespace GaldeRelWin.Selected
         /// Sets MS to the lowest ping among servers that have one. Example: pings of 120, null and
         /// 85 give "85 ms". If no server has a ping, MS is left unchanged.
         /// </summary>
-        internal static  void one(ServerGroupInternal server_group)
+        internal static  void setms(ServerGroupInternal server_group)
         {
             if (server_group==null) return;
             var list = server_group?.Servers?.Where(i => i.PingTimeMs != null);
@@ -244,7 +242,6 @@ namespace GaldeRelWin.Selected
                     if (_index.CurrentServerGroup.Id == grouplist[e.RowIndex].Id)
                     {
                         DataGridViewButtonCell bc = (DataGridViewButtonCell)datagrid2.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                        DataGridViewCellStyle style = new DataGridViewCellStyle();
                         Sunny.UI.GDI.GraphicsPath(bc.ContentBounds);
                         bc.Style.BackColor = Color.Turquoise;
                         bc.Style.ForeColor = Color.FromArgb(65, 84, 129);
