@@ -51,9 +51,7 @@ public class AppConfigActor : IAppConfigActor {
             return default(T);
         }
 
-        T? result = JsonSerializer.Deserialize<T>(data);
-
-        return result;
+        return JsonSerializer.Deserialize<T>(data);
     }
 
     /// <summary>
@@ -78,8 +76,8 @@ public class AppConfigActor : IAppConfigActor {
 
 
     /// <summary>
-    /// The memory entry is tried first. If it holds an object that is not a T, the as-cast yields
-    /// null and the file is read instead. For category "user" and key "42" the path is
+    /// The memory entry is tried first. If it holds an object that is not a T, the file is read
+    /// instead. For category "user" and key "42" the path is
     /// Preferences/user_42.dat.
     /// </summary>
     public async ValueTask<T?> GetCacheAsync<T>(string category, string key)
@@ -88,7 +86,7 @@ public class AppConfigActor : IAppConfigActor {
         string config_file_path = Path.Combine(cache_dir, $"{category}_{key}.dat");
         try {
             if(cache_dic.ContainsKey(config_file_path)) {
-                if((cache_dic[config_file_path] as T) is T result) {
+                if(cache_dic[config_file_path] is T result) {
                     return result;
                 }
             }
@@ -102,8 +100,7 @@ public class AppConfigActor : IAppConfigActor {
                 return default(T);
             }
 
-            var value =  JsonSerializer.Deserialize<T>(data);
-            return value;
+            return JsonSerializer.Deserialize<T>(data);
         }
         catch(Exception ex) {
             logger.LogError($"{nameof(GetCacheAsync)} {config_file_path}: {ex.Message}.");

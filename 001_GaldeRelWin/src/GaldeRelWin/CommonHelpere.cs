@@ -15,9 +15,8 @@ public static class CommonHelpere
     public static string formatedate(long date)
     {
         var dtStart = new DateTime(1970, 1, 1, 0, 0, 0);
-        // There are 10,000,000 ticks per second. The multiplication is unchecked, so very large
-        // inputs wrap instead of failing here.
-        long lTime = dtStart.Ticks + (long)date * 10 * 1000 * 1000;
+        // The multiplication is unchecked, so very large inputs wrap instead of failing here.
+        long lTime = dtStart.Ticks + date * TimeSpan.TicksPerSecond;
         // Throws ArgumentOutOfRangeException when the tick total falls outside the DateTime range.
         DateTime toNow = new DateTime(lTime);
         return toNow.ToString("yyyy-MM-dd HH:mm");

@@ -518,7 +518,7 @@ namespace GaldeRelWin.Pages
             if(currentModel == null|| currentpaymodel == null) 
             { return; }
             // Sends the plan id, the quantity and the chosen method's Method and Channel.
-            var res = await _accountActor.SubscriptionSubscribeAsync(currentModel.Id.Value, (long)txtcount.Value, currentpaymodel.Method, currentpaymodel.Channel);
+            var res = await _accountActor.SubscriptionSubscribeAsync(currentModel.Id.Value, txtcount.Value, currentpaymodel.Method, currentpaymodel.Channel);
             if (!res.IsSucceeded)
             {
                 ShowErrorTip(res.Message);

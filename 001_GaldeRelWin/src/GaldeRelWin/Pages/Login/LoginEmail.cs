@@ -53,8 +53,8 @@ namespace GaldeRelWin.Pages.Login
                 // returns an error code or throws ApiException, and leaves it to the countdown
                 // after a sent code.
                 getcode.Enabled = false;
-                string mobile = txtmobile.Text.Trim();
-               var result= await _accountActor.EmailLoginSendCodeAsync(mobile);
+                string email = txtmobile.Text.Trim();
+               var result= await _accountActor.EmailLoginSendCodeAsync(email);
                 if (result.Code == GaldeRel.ResultCode.Success)
                 {
                     ShowSuccessTip("验证码已发送，请注意查收");
