@@ -16,7 +16,7 @@ namespace GaldeRel.Actor
 {
     public class ConfigActor : IConfigActor
     {
-        public ConfigActor(Microsoft.Extensions.Logging.ILogger<ConfigActor> logger)
+        public ConfigActor(ILogger<ConfigActor> logger)
         {
             this.logger = logger;
 
@@ -127,7 +127,7 @@ namespace GaldeRel.Actor
             }
         }
 
-        protected readonly Microsoft.Extensions.Logging.ILogger<ConfigActor> logger;
+        protected readonly ILogger<ConfigActor> logger;
 
         protected static readonly string base_data_dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Returnees");
         protected static readonly string config_dir = Path.Combine(base_data_dir, "Config");

@@ -14,9 +14,9 @@ using GaldeRel.Actor.Internal.Core;
 
 namespace GaldeRel.Actor
 {
-    public class ConnectionActor(Microsoft.Extensions.Logging.ILogger<ConnectionActor> logger, IAppActor app_actor, IApiNodeActor api_node_actor) : IConnectionActor
+    public class ConnectionActor(ILogger<ConnectionActor> logger, IAppActor app_actor, IApiNodeActor api_node_actor) : IConnectionActor
     {
-        protected readonly Microsoft.Extensions.Logging.ILogger<ConnectionActor> logger = logger;
+        protected readonly ILogger<ConnectionActor> logger = logger;
         protected readonly IAppActor app_actor = app_actor;
         protected readonly IApiNodeActor api_node_actor = api_node_actor;
         protected readonly RestClient api_client = new RestClient();

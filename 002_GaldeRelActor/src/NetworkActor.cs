@@ -8,9 +8,9 @@ using System.Net.NetworkInformation;
 
 namespace GaldeRel.Actor
 {
-    public class NetworkActor(Microsoft.Extensions.Logging.ILogger<NetworkActor> logger) : INetworkActor
+    public class NetworkActor(ILogger<NetworkActor> logger) : INetworkActor
     {
-        protected readonly Microsoft.Extensions.Logging.ILogger<NetworkActor> logger = logger;
+        protected readonly ILogger<NetworkActor> logger = logger;
 
         public async ValueTask<long?> PingAsync(string ip)
         {

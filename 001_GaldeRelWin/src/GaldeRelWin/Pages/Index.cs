@@ -47,7 +47,7 @@ namespace GaldeRelWin.Pages
         /// loading finishes, so an early connect click passes an empty list to the fastest-group
         /// search.
         /// </summary>
-        protected System.Collections.Generic.List<ServerGroup> ServerGroups = new List<ServerGroup>();
+        protected List<ServerGroup> ServerGroups = new List<ServerGroup>();
         /// <summary>
         /// Set only when a connect click has picked a server, and read by every timer tick for the
         /// name, latency and load shown.

@@ -9,7 +9,7 @@ namespace GaldeRelWin.Pages.User
 {
     public class NoticeDetail : Sunny.UI.UIEditForm
     {
-        private GaldeRel.Actor.Internal.Core.AnnouncementModel _detail;
+        private AnnouncementModel _detail;
         private System.ComponentModel.IContainer components = null;
         private Sunny.UI.UILabel lbltitle;
         private Sunny.UI.UILabel lbltime;
