@@ -43,12 +43,6 @@ namespace GaldeRelWin
 
         protected readonly IApiNodeActor api_node_actor;
         protected readonly IConfigActor _configActor;
-
-        /// <summary>
-        /// Resolved from the same singleton registration as _appactor, so both fields hold one and
-        /// the same instance.
-        /// </summary>
-        protected readonly IAppActor app_actor;
         protected readonly IServerActor server_actor;
         protected readonly IAppConfigActor app_config_actor;
 
@@ -83,7 +77,6 @@ namespace GaldeRelWin
             IAppActor appactor,
             IApiActor apiActor,
             IConfigActor configActor,
-            IAppActor app_actor,
             IApiNodeActor api_node_actor,
             IServerActor server_actor,
             IAppConfigActor app_config_actor
@@ -102,7 +95,6 @@ namespace GaldeRelWin
             _appactor = appactor;
             _apiActor = apiActor;
             _configActor = configActor;
-            this.app_actor = app_actor;
             this.api_node_actor = api_node_actor;
             this.server_actor = server_actor;
             this.app_config_actor = app_config_actor;
@@ -201,9 +193,9 @@ namespace GaldeRelWin
                 }
             }
 
-            if (!app_actor.CheckPlatformServiceInstalled())
+            if (!_appactor.CheckPlatformServiceInstalled())
             {
-                await app_actor.InstallPlatformServiceAsync();
+                await _appactor.InstallPlatformServiceAsync();
             }
 
             // updater
