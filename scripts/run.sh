@@ -48,6 +48,6 @@ done
 
 case "${1:-test}" in
     test) dotnet test tests/GaldeRel.Tests -c Release --no-build ;;
-    start) mono 001_GaldeRelWin/bin/Release/net48/GaldeRelWin.exe ;;
+    start) mono GaldeRelWin/bin/Release/net48/GaldeRelWin.exe ;;
     *) echo "usage: scripts/run.sh [test|start]"; exit 2 ;;
 esac
