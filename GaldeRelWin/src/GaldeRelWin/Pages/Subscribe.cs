@@ -407,20 +407,20 @@ namespace GaldeRelWin.Pages
             g.FillRectangle(currentModel == sub ? Color.FromArgb(41, 51, 86) : Color.FromArgb(107, 134, 194), new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height / 2));
             g.DrawString(sub.Name, this.Font, text_brush, new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height / 2), format);
             g.FillRectangle(currentModel == sub ? Color.FromArgb(0, 205, 205) : Color.FromArgb(122, 197, 205), new Rectangle(bounds.X + 1, bounds.Y + bounds.Height / 2, bounds.Width - 2, bounds.Height / 2 - 1));
-            var position = "";
+            var symbol = "";
             var selectindex = paytypegroup.SelectedIndex;
             var cuid = paytyapes[selectindex];
             // Currency ids other than USD, CNY and HKD get no symbol.
             switch (cuid)
             {
                 case (long)Currency.USD:
-                    position = "US$";
+                    symbol = "US$";
                     break;
                 case (long)Currency.CNY:
-                    position = "￥";
+                    symbol = "￥";
                     break;
                 case (long)Currency.HKD:
-                    position = "HK$";
+                    symbol = "HK$";
                     break;
             }
             var timestr = "天";
@@ -442,7 +442,7 @@ namespace GaldeRelWin.Pages
                     timestr = "年";
                     break;
             }
-            g.DrawString($"{position}{sub.Price}/{timestr}", this.Font, text_brush, new Rectangle(bounds.X, bounds.Y + bounds.Height / 2, bounds.Width, bounds.Height / 2), format);
+            g.DrawString($"{symbol}{sub.Price}/{timestr}", this.Font, text_brush, new Rectangle(bounds.X, bounds.Y + bounds.Height / 2, bounds.Width, bounds.Height / 2), format);
             if (currentModel == sub)
                 g.DrawRectangle(Color.FromArgb(107, 134, 194), new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height), false, 3f);
         }
@@ -466,22 +466,22 @@ namespace GaldeRelWin.Pages
         /// </summary>
         private void setlblprice()
         {
-            var position = "";
+            var symbol = "";
             var selectindex = paytypegroup.SelectedIndex;
             var cuid = paytyapes[selectindex];
             switch (cuid)
             {
                 case (long)Currency.USD:
-                    position = "US$";
+                    symbol = "US$";
                     break;
                 case (long)Currency.CNY:
-                    position = "￥";
+                    symbol = "￥";
                     break;
                 case (long)Currency.HKD:
-                    position = "HK$";
+                    symbol = "HK$";
                     break;
             }
-            lblprice.Text = position + (currentModel?.Price * txtcount.Value).ToString();
+            lblprice.Text = symbol + (currentModel?.Price * txtcount.Value).ToString();
         }
 
         /// <summary>

@@ -153,13 +153,12 @@ public partial class PromotionPlan : UIPage
             uiPanel1.Controls.Add(lbltitle);
             uiPanel1.Controls.Add(lblpoint);
             uiPanel1.Name = "uiPanel1";
-            var pactxRect = flypanel.Size;
             uiPanel1.FillColor = Color.FromArgb(41, 51, 86);
             uiPanel1.RectColor = Color.FromArgb(107, 134, 194);
             uiPanel1.StyleCustomMode = true;
             // Fits two cards per row: with the designer width of 766, each card is 373 wide. The
             // size is read only when the cards are built.
-            uiPanel1.Size = new Size(pactxRect.Width / 2 - 10, 100);
+            uiPanel1.Size = new Size(flypanel.Size.Width / 2 - 10, 100);
             uiPanel1.TabIndex = 3;
             uiPanel1.TextAlignment = ContentAlignment.MiddleCenter;
             uiPanel1.ZoomScaleRect = new Rectangle(0, 0, 0, 0);
